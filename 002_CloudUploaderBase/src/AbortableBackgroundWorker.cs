@@ -1,0 +1,40 @@
+using System.ComponentModel;
+using System.Threading;
+
+namespace CloudUploaderBase
+{
+    public class AbortableBackgroundWorker : BackgroundWorker
+    {
+        private Thread workerThread;
+
+        /// <summary>
+        /// Records the thread so Abort can target it. ResetAbort stops the abort from being
+        /// rethrown after the catch, and Cancel marks the run as cancelled.
+        /// </summary>
+        protected override void OnDoWork(DoWorkEventArgs e)
+        {
+            workerThread = Thread.CurrentThread;
+            try
+            {
+                base.OnDoWork(e);
+            }
+            catch (ThreadAbortException) 
+            {
+                e.Cancel = true; 
+                Thread.ResetAbort();
+            }
+        }
+
+        /// <summary>
+        /// Does nothing if no work has started or the worker was already aborted.
+        /// </summary>
+        public void Abort()
+        {
+            if (workerThread != null)
+            {
+                workerThread.Abort();
+                workerThread = null;
+            }
+        }
+    }
+}

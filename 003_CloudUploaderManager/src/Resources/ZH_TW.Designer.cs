@@ -1,0 +1,193 @@
+namespace CloudUploaderManager.Resources {
+    /// <summary>
+    ///   一個強類型的資源類別，用於查詢當地語系化字串等等。
+    /// </summary>
+    // 這個類別是自動利用 StronglyTypedResourceBuilder
+    // 類別透過類似 ResGen 或 Visual Studio 的工具自動產生。
+    // 若要加入或移除成員，請編輯您的 .ResX 檔，然後重新執行 ResGen
+    // (利用 /str 選項)，或重建您的 VS 專案。
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "2.0.0.0")]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    internal class ZH_TW {
+        
+        private static global::System.Resources.ResourceManager resourceMan;
+        
+        private static global::System.Globalization.CultureInfo resourceCulture;
+        
+        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+        internal ZH_TW() {
+        }
+        
+        /// <summary>
+        ///   傳回這個類別使用的快取的 ResourceManager 執行個體。
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("CloudUploaderManager.Resources.ZH_TW", typeof(ZH_TW).Assembly);
+                    resourceMan = temp;
+                }
+                return resourceMan;
+            }
+        }
+        
+        /// <summary>
+        ///   覆寫目前執行緒的 CurrentUICulture 屬性
+        ///   (覆寫目前執行緒的 CurrentUICulture 屬性)。
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Globalization.CultureInfo Culture {
+            get {
+                return resourceCulture;
+            }
+            set {
+                resourceCulture = value;
+            }
+        }
+        
+        internal static string MainForm {
+            get {
+                return ResourceManager.GetString("MainForm", resourceCulture);
+            }
+        }
+        
+        internal static string MSG_CU_CLEAR {
+            get {
+                return ResourceManager.GetString("MSG_CU_CLEAR", resourceCulture);
+            }
+        }
+        
+        internal static string STR_CU_DES_READYLOGON {
+            get {
+                return ResourceManager.GetString("STR_CU_DES_READYLOGON", resourceCulture);
+            }
+        }
+        
+        internal static string STR_CU_DES_STARTERROR {
+            get {
+                return ResourceManager.GetString("STR_CU_DES_STARTERROR", resourceCulture);
+            }
+        }
+        
+        internal static string STR_CU_LV_APP {
+            get {
+                return ResourceManager.GetString("STR_CU_LV_APP", resourceCulture);
+            }
+        }
+        
+        internal static string STR_CU_LV_DES {
+            get {
+                return ResourceManager.GetString("STR_CU_LV_DES", resourceCulture);
+            }
+        }
+        
+        internal static string STR_CU_LV_PROC {
+            get {
+                return ResourceManager.GetString("STR_CU_LV_PROC", resourceCulture);
+            }
+        }
+        
+        internal static string STR_CU_LV_TIME {
+            get {
+                return ResourceManager.GetString("STR_CU_LV_TIME", resourceCulture);
+            }
+        }
+        
+        internal static string STR_CU_MN_CLEAR {
+            get {
+                return ResourceManager.GetString("STR_CU_MN_CLEAR", resourceCulture);
+            }
+        }
+        
+        internal static string STR_CU_MU_EXIT {
+            get {
+                return ResourceManager.GetString("STR_CU_MU_EXIT", resourceCulture);
+            }
+        }
+        
+        internal static string STR_CU_SUBMU_REMOVE {
+            get {
+                return ResourceManager.GetString("STR_CU_SUBMU_REMOVE", resourceCulture);
+            }
+        }
+        
+        internal static string STR_CU_SUBMU_RESTART {
+            get {
+                return ResourceManager.GetString("STR_CU_SUBMU_RESTART", resourceCulture);
+            }
+        }
+        
+        internal static string STR_CU_SUBMU_SETUP {
+            get {
+                return ResourceManager.GetString("STR_CU_SUBMU_SETUP", resourceCulture);
+            }
+        }
+        
+        internal static string STR_CU_TIP_APP {
+            get {
+                return ResourceManager.GetString("STR_CU_TIP_APP", resourceCulture);
+            }
+        }
+        
+        internal static string STR_CU_TIP_FILE {
+            get {
+                return ResourceManager.GetString("STR_CU_TIP_FILE", resourceCulture);
+            }
+        }
+        
+        internal static string STR_CU_TIP_TIME {
+            get {
+                return ResourceManager.GetString("STR_CU_TIP_TIME", resourceCulture);
+            }
+        }
+        
+        internal static string STR_DES_LOGONERROR {
+            get {
+                return ResourceManager.GetString("STR_DES_LOGONERROR", resourceCulture);
+            }
+        }
+        
+        internal static string STR_DES_LOGONSUCCEED {
+            get {
+                return ResourceManager.GetString("STR_DES_LOGONSUCCEED", resourceCulture);
+            }
+        }
+        
+        internal static string STR_DES_READYLOGON {
+            get {
+                return ResourceManager.GetString("STR_DES_READYLOGON", resourceCulture);
+            }
+        }
+        
+        internal static string STR_DES_READYUPLOAD {
+            get {
+                return ResourceManager.GetString("STR_DES_READYUPLOAD", resourceCulture);
+            }
+        }
+        
+        internal static string STR_DES_STARTERROR {
+            get {
+                return ResourceManager.GetString("STR_DES_STARTERROR", resourceCulture);
+            }
+        }
+        
+        internal static string STR_DES_UPLOADFAILED {
+            get {
+                return ResourceManager.GetString("STR_DES_UPLOADFAILED", resourceCulture);
+            }
+        }
+        
+        internal static string STR_DES_UPLOADING {
+            get {
+                return ResourceManager.GetString("STR_DES_UPLOADING", resourceCulture);
+            }
+        }
+        
+        internal static string STR_DES_UPLOADSUCCEED {
+            get {
+                return ResourceManager.GetString("STR_DES_UPLOADSUCCEED", resourceCulture);
+            }
+        }
+    }
+}

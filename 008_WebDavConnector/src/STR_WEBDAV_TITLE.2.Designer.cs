@@ -1,0 +1,6 @@
+namespace WebDavConnector
+{
+    partial class STR_WEBDAV_TITLE
+    {
+    }
+}
