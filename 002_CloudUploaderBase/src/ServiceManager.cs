@@ -110,6 +110,7 @@ namespace CloudUploaderBase
         Uploading = 1,
         Upload_Succed = 2,
         Upload_Failed = 3,
+        Canceled = 4,
     }
 
     public enum UIError

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using CloudUploaderBase;
 
-namespace BoxNetConnector
+namespace CloudUploaderBase
 {
 	public class ProxyForm : ConnectorFormBase
 	{
@@ -55,12 +55,12 @@ namespace BoxNetConnector
 			// Setting Checked raises that button's CheckedChanged handler, which sets _proxyType
 			// from the stored type. Any type other than the two tested falls to manual, and the
 			// manual fields stay enabled as the designer left them.
-			if (Setting.Proxy.Type == ProxyType.NOPROXY)
+			if (Setting.Proxy.Type == ProxyType.NoProxy)
 			{
                 RBTN_NOPROXY.Checked = true;
 				EnableManulProxy(false);
 			}
-            else if (Setting.Proxy.Type == ProxyType.DEFAULTPROXY)
+            else if (Setting.Proxy.Type == ProxyType.DefaultsProxy)
 			{
                 RBTN_DEFAULTSPROXY.Checked = true;
 				EnableManulProxy(false);
@@ -94,19 +94,19 @@ namespace BoxNetConnector
 
 		private void RBTN_NOPROXY_CheckedChanged(object sender, EventArgs e)
 		{
-            _proxyType = ProxyType.NOPROXY;
+            _proxyType = ProxyType.NoProxy;
 			EnableManulProxy(false);
 		}
 
 		private void RBTN_DEFAULTSPROXY_CheckedChanged(object sender, EventArgs e)
 		{
-            _proxyType = ProxyType.DEFAULTPROXY;
+            _proxyType = ProxyType.DefaultsProxy;
 			EnableManulProxy(false);
 		}
 
 		private void RBTN_MANUALPROXY_CheckedChanged(object sender, EventArgs e)
 		{
-            _proxyType = ProxyType.MANUALPROXY;
+            _proxyType = ProxyType.ManualProxy;
 			EnableManulProxy(true);
 		}
 
@@ -305,7 +305,7 @@ namespace BoxNetConnector
         /// Must be assigned before the form is shown. OnLoad and UI2Settings read it without a null
         /// check.
         /// </summary>
-        public BoxNetSetting Setting;
+        public SettingBase Setting;
 		/// <summary>
 		/// Only the radio-button handlers set this, and it is copied to Setting.Proxy.Type on OK.
 		/// </summary>

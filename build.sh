@@ -1,0 +1,10 @@
+#!/usr/bin/env bash
+# Builds every project of CloudUploader.slnx; "./build.sh test" then runs the tests under Mono.
+set -e
+cd "$(dirname "$0")"
+export MONO_IOMAP=all
+dotnet build CloudUploader.slnx -c Release -nologo -v quiet
+if [ "$1" = "test" ]; then
+    runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+    xvfb-run -a mono "$runner" tests/bin/Tests.dll
+fi
