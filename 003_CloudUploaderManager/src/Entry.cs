@@ -78,7 +78,8 @@ namespace CloudUploaderManager
 
             _mainForm.ShowInTaskbar = false;
 
-            _mainForm.Show(_parenWnd);
+            // Show(null) is what Windows does for the zero handle; Mono would throw on it.
+            _mainForm.Show(_parenWnd.Handle == IntPtr.Zero ? null : _parenWnd);
 
             _mainForm.ShowInTaskbar = true;
 
