@@ -55,3 +55,82 @@ namespace Tests
         }
     }
 }
+
+namespace Tests
+{
+    using System.Diagnostics;
+    using System.Linq;
+    using System.Net;
+    using System.Net.Sockets;
+    using System.Windows.Forms;
+
+    public static class Repo
+    {
+        /// <summary>The checkout's root folder, found above the test assembly.</summary>
+        public static string Root
+        {
+            get
+            {
+                string dir = AppDomain.CurrentDomain.BaseDirectory;
+                while (!File.Exists(Path.Combine(dir, "CloudUploader.slnx")))
+                    dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
+                return dir;
+            }
+        }
+
+        public static int FreePort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        public static string Run(string file, string args)
+        {
+            ProcessStartInfo info = new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+            using (Process p = Process.Start(info))
+            {
+                string output = p.StandardOutput.ReadToEnd() + p.StandardError.ReadToEnd();
+                p.WaitForExit();
+                Assert.True(p.ExitCode == 0, output);
+                return output;
+            }
+        }
+
+        /// <summary>Copies one built connector's folder into the app's plugins folder.</summary>
+        public static void InstallPlugin(string appDir, string name)
+        {
+            string from = Path.Combine(Root, "bin", "plugins", name);
+            string to = Path.Combine(appDir, "plugins", name);
+            Directory.CreateDirectory(to);
+            foreach (string f in Directory.GetFiles(from))
+                File.Copy(f, Path.Combine(to, Path.GetFileName(f)), true);
+        }
+    }
+
+    public static class Dialogs
+    {
+        /// <summary>
+        /// Runs step on the form's thread every 50 ms, while a modal dialog pumps messages, until
+        /// it returns true.
+        /// </summary>
+        public static void WhileModal(Func<bool> step)
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) => { if (step()) { timer.Stop(); timer.Dispose(); } };
+            timer.Start();
+        }
+
+        public static Form Open(string name)
+        {
+            return Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == name && f.Visible);
+        }
+
+        public static T Find<T>(Form form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+    }
+}

@@ -207,7 +207,7 @@ namespace CloudUploaderManager
                 return;
             string description = result.Code == JobProcessResultCode.Success
                 ? GetString("STR_DES_UPLOADSUCCEED") : WithError("STR_DES_UPLOADFAILED", result);
-            job.JobStatusString = job.Info.UploadedItems.UploadStatus;
+            job.JobStatusString = description;
             OnFormThread(delegate { UpdateRow(job, description, null); });
         }
 

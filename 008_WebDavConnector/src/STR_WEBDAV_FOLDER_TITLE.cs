@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.IO;
 using CloudUploaderBase;
 using CloudUploaderBase.Resources;
-using WebDavStorage;
+using WebDav;
 using WebDavConnector.Resources;
 
 namespace WebDavConnector
@@ -28,7 +28,7 @@ namespace WebDavConnector
 
         private void OnLoad(object sender, EventArgs e)
         {
-            _imgList.Images.Add(WebDavConnector.Resources.Resources.folder);
+            _imgList.Images.Add(Resources.Resources.folder);
             this.CollectionView.ImageList = _imgList;
             // Setting must be assigned by the caller before the form is shown, since the worker
             // reads and clears it.
@@ -37,7 +37,7 @@ namespace WebDavConnector
             _service.OnBeginLogon += (s, args) => ShowStatus("Logging on to cloud site");
             _service.OnEndLogon += (s, args) =>
             {
-                if (args.Result == ConnectorResultCode.Failure)
+                if (args.Result == ConnectorResultCode.Failed)
                 {
                     ShowStatus("Failed to log on");
                     MessageBox.Show(this, WebDavResource.GetString("STR_WEBDAV_FOLDER_ERR1"), CloudUploaderBaseResource.GetString("ErrorTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -52,7 +52,7 @@ namespace WebDavConnector
             _service.OnBeginRetainDirectory += (s, args) => ShowStatus("Retaining  Folders");
             _service.OnEndRetainDirectory += (s, args) =>
             {
-                if (args.Result == ConnectorResultCode.Failure)
+                if (args.Result == ConnectorResultCode.Failed)
                 {
                     ShowStatus("Failed to retain Folders");
                     MessageBox.Show(this, WebDavResource.GetString("STR_WEBDAV_FOLDER_ERR2"), CloudUploaderBaseResource.GetString("ErrorTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -74,7 +74,7 @@ namespace WebDavConnector
                 // back unchanged at closing time.
                 CurrentSelectedFolder = Setting.Directory;
                 Setting.Directory = "";
-               _service.PerformRetainDirectory(ref _directory);
+               _service.PerformRetainDirectory(out _directory);
             };
             // Started only after every handler is attached, so no begin or end event is missed.
             _worker.RunWorkerAsync();

@@ -104,13 +104,13 @@ namespace WebDavConnector
                 // Errors not listed here fall through to Close, as success does.
                 switch( LastUIError )
                 {
-                    case UIError.DestinationNameEmpty :
+                    case UIError.DestinationNameError :
                         TXT_DSTNAME.Focus();
                         return;
-                    case UIError.FTPSettingsEmpty :
+                    case UIError.MissingSettings :
                         TXT_SERVER.Focus();
                         return;
-                    case UIError.SettingsEmpty :
+                    case UIError.SavingSettingError :
                         // Empty settings close the form with a Cancel result instead of keeping it
                         // open.
                         this.DialogResult = DialogResult.Cancel;
@@ -142,7 +142,7 @@ namespace WebDavConnector
             TXT_DSTNAME.Visible = false;
 
             // if its in Editing mode, show the destination name.
-            if( Mode == FormMode.Edit )
+            if( Mode == FormMode.DestinationConfigure )
             {
                 STR_WEBDAV_DSTNAME.Visible = true;
                 TXT_DSTNAME.Visible = true;

@@ -5,7 +5,7 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using CloudUploaderBase;
-using WebDavStorage;
+using WebDav;
 
 namespace WebDavConnector
 {
@@ -164,7 +164,7 @@ namespace WebDavConnector
         public bool ShowJobConfigDialog(string jobId)
         {
             STR_WEBDAV_TITLE dialog = new STR_WEBDAV_TITLE();
-            dialog.Mode = FormMode.CONFIG;
+            dialog.Mode = FormMode.JobConfigure;
             dialog.JobID = jobId;
             // Job settings live under JobsDir/<jobId>/settings.xml, the same path StartJob reads.
             dialog.SettingFilePath = Path.Combine(Path.Combine(ServiceManager.GetConfiguration().JobsDir, jobId), "settings.xml");
@@ -199,7 +199,7 @@ namespace WebDavConnector
         public bool ShowSettingDialog(string settingId)
         {
             STR_WEBDAV_TITLE dialog = new STR_WEBDAV_TITLE();
-            dialog.Mode = FormMode.SETTING;
+            dialog.Mode = FormMode.DestinationConfigure;
             dialog.DestinationID = settingId;
             dialog.SettingFilePath = Path.Combine(Path.Combine(ServiceManager.GetConfiguration().DestinationDir, settingId), "settings.xml");
             // Destination files live under DestinationDir/<settingId>, separate from job folders.

@@ -62,7 +62,7 @@ namespace WebDavConnector
             // files, replacing the default of 3; with an empty array it becomes 0.
             _DefaultConnetionNum = uploadedFiles.Length;
             result = new ConnectorResult();
-            result.Result = ConnectorResultCode.Ok;
+            result.Result = ConnectorResultCode.Success;
             foreach (string file in uploadedFiles)
             {
                 if (!File.Exists(file))
@@ -70,7 +70,7 @@ namespace WebDavConnector
                     // Stops at the first missing file; its path is appended in brackets to the
                     // message, e.g. "...[C:\a.txt]".
                     string msg = string.Format("{0}[{1}]",
-                        ConnectorException.GetErrorMessage(ConnectorErrorCodes.LocalFileNotExist),
+                        ConnectorException.GetErrorMessage(ConnectorErrorCodes.ErrorUploadedFileNotFound),
                         file);
                     result.Result = ConnectorResultCode.Failed;
                     result.Description = msg;
@@ -100,7 +100,7 @@ namespace WebDavConnector
                 result.Description = strError;
                 return;
             }
-            result.Result = ConnectorResultCode.Ok;
+            result.Result = ConnectorResultCode.Success;
         }
 
         public void RetainDirectory(out ApplicationDirectory directory, out ConnectorResult result)
@@ -117,7 +117,7 @@ namespace WebDavConnector
                 result.Description = strError;
                 return;
             }
-            result.Result = ConnectorResultCode.Ok;
+            result.Result = ConnectorResultCode.Success;
         }
 
         public void UploadOneFile(string filePath, string folderName, out ConnectorResult result)
@@ -131,7 +131,7 @@ namespace WebDavConnector
                 result.Description = error;
                 return;
             }
-            result.Result = ConnectorResultCode.Ok;
+            result.Result = ConnectorResultCode.Success;
         }
 
         #endregion

@@ -1,6 +1,0 @@
-namespace WebDavConnector
-{
-    partial class STR_WEBDAV_TITLE
-    {
-    }
-}
