@@ -119,7 +119,18 @@ namespace Tests
         public static void WhileModal(Func<bool> step)
         {
             Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) => { if (step()) { timer.Stop(); timer.Dispose(); } };
+            timer.Tick += (s, e) =>
+            {
+                bool done;
+                try { done = step(); }
+                catch
+                {
+                    // Closing every dialog ends the modal call, so the test fails instead of hanging.
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray()) f.Close();
+                    done = true;
+                }
+                if (done) { timer.Stop(); timer.Dispose(); }
+            };
             timer.Start();
         }
 

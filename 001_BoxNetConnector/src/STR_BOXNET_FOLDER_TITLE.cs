@@ -67,7 +67,7 @@ namespace BoxNetConnector
         private void OnLoad(object sender, EventArgs e)
         {
             // Image index 0 is the folder icon used for folder nodes.
-            _imgList.Images.Add(BoxNetConnector.Properties.Resources.folder);
+            _imgList.Images.Add(Properties.Resources.folder);
             CollectionView.ImageList = _imgList;
 
             CenterToParent();
@@ -81,7 +81,7 @@ namespace BoxNetConnector
             };
             _service.OnEndLogon += (s, args) =>
             {
-                if (args.Result == ConnectorResultCode.Error)
+                if (args.Result == ConnectorResultCode.Failed)
                 {
                     ShowStatus("Failed to log on to Box");
                     MessageBox.Show(this, BoxNetResource.GetString("STR_BOXNET_FOLDER_ERR1"), CloudUploaderBaseResource.GetString("ErrorTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -101,7 +101,7 @@ namespace BoxNetConnector
             };
             _service.OnEndRetainDirectory += (s, args) =>
             {
-                if (args.Result == ConnectorResultCode.Error)
+                if (args.Result == ConnectorResultCode.Failed)
                 {
                     ShowStatus(args.Description);
                     MessageBox.Show(this, BoxNetResource.GetString("STR_BOXNET_FOLDER_ERR2"), CloudUploaderBaseResource.GetString("ErrorTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -122,7 +122,7 @@ namespace BoxNetConnector
             //
             // Background Worker
             //
-            _worker.DoWork += delegate { _service.PerformRetainDirectory(ref _directory); };
+            _worker.DoWork += delegate { _service.PerformRetainDirectory(out _directory); };
             // Retrieval runs off the UI thread. Any UI work from its events must go through the
             // Invoke helpers below.
             _worker.RunWorkerAsync();
@@ -261,7 +261,7 @@ namespace BoxNetConnector
             }
             catch (Exception ex)
             {
-                MessageBox.Show(this, ConnectorException.GetErrorMessage(ConnectorErrorCodes.ClientNotSelectFolderErrorCode), CloudUploaderBaseResource.GetString("ErrorTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(this, ConnectorException.GetErrorMessage(ConnectorErrorCodes.ErrorInvalidFolder), CloudUploaderBaseResource.GetString("ErrorTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

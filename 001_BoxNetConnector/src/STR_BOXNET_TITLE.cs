@@ -114,13 +114,13 @@ namespace BoxNetConnector
             }
             switch (LastUIError)
             {
-                case UIError.DestinationName:
+                case UIError.DestinationNameError:
                     TXT_DSTNAME.Focus();
                     return;
-                case UIError.Account:
+                case UIError.MissingSettings:
                     TXT_USERNAME.Focus();
                     return;
-                case UIError.QuotaExceeded:
+                case UIError.SavingSettingError:
                     DialogResult = DialogResult.Cancel;
                     this.Close();
                     return;
@@ -152,7 +152,7 @@ namespace BoxNetConnector
             // Hide control eIf Edit Mode.
             STR_BOXNET_DSTNAME.Visible = false;
             TXT_DSTNAME.Visible = false;
-            if (Mode == CloudUploaderBase.FormMode.Create)
+            if (Mode == CloudUploaderBase.FormMode.DestinationConfigure)
             {
                 STR_BOXNET_DSTNAME.Visible = true;
                 TXT_DSTNAME.Visible = true;

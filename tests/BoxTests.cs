@@ -1,0 +1,144 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using CloudUploaderBase;
+using CloudUploaderManager;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The Box stand-in from stubs/ on a free loopback port, with account alice.</summary>
+    public class BoxServiceFixture : IDisposable
+    {
+        public readonly string Dir = Fixtures.NewDir();
+        public readonly string Url;
+        readonly Process _process;
+
+        public BoxServiceFixture()
+        {
+            int port = Repo.FreePort();
+            Url = "http://127.0.0.1:" + port;
+            _process = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" {1} \"{2}\" alice secret Docs Docs/Reports Photos",
+                Path.Combine(Repo.Root, "bin", "stubs", "BoxService.exe"), port, Dir)) { UseShellExecute = false, RedirectStandardOutput = true });
+            _process.StandardOutput.ReadLine();
+        }
+
+        public void Dispose()
+        {
+            _process.Kill();
+        }
+    }
+
+    public class BoxTests : IClassFixture<BoxServiceFixture>
+    {
+        const string ConnectorId = "5C3E8D52-6B0A-4F7E-9C41-2D8A7B1E0F36";
+        readonly BoxServiceFixture _service;
+        readonly Entry _entry;
+        readonly string _appDir;
+
+        public BoxTests(BoxServiceFixture service)
+        {
+            _service = service;
+            _entry = Host.Start(out _appDir, dir =>
+            {
+                Repo.InstallPlugin(dir, "Box");
+                File.WriteAllText(Path.Combine(dir, "plugins", "Box", "const.ini"), "[general]\nServiceUrl = " + service.Url + "\nLimitationPerUpload = 1000\n");
+            });
+        }
+
+        string LocalFile(string name, string text)
+        {
+            string path = Path.Combine(_appDir, name);
+            File.WriteAllText(path, text);
+            return path;
+        }
+
+        JobResultCode RunJob(string jobId, string settings, params string[] files)
+        {
+            Host.WriteJob(_appDir, jobId, ConnectorId, files, settings);
+            _entry.CreateUploaderDialog();
+            _entry.StartJob(jobId);
+            Host.WaitUntil(() => !_entry.IsJobProcessing(jobId));
+            return _entry.GetJobResultCode(jobId);
+        }
+
+        /// <summary>Makes destination D1 in the dialog, picking Docs\Reports with Browse.</summary>
+        string MakeDestination(string password, out string[] topFolders, out string path)
+        {
+            int stage = 0;
+            string[] names = null;
+            string chosen = null;
+            Dialogs.WhileModal(() =>
+            {
+                Form folders = Dialogs.Open("STR_BOXNET_FOLDER_TITLE");
+                Form dialog = Dialogs.Open("STR_BOXNET_TITLE");
+                if (stage == 0 && dialog != null)
+                {
+                    Dialogs.Find<TextBox>(dialog, "TXT_DSTNAME").Text = "Box";
+                    Dialogs.Find<TextBox>(dialog, "TXT_USERNAME").Text = "alice";
+                    Dialogs.Find<TextBox>(dialog, "TXT_PASSWORD").Text = password;
+                    stage = 1;
+                    dialog.BeginInvoke(new MethodInvoker(Dialogs.Find<Button>(dialog, "STR_BOXNET_BROSWE").PerformClick));
+                }
+                else if (stage == 1 && folders != null && Dialogs.Find<Button>(folders, "STR_BOXNET_FOLDER_OK").Enabled)
+                {
+                    TreeView tree = Dialogs.Find<TreeView>(folders, "CollectionView");
+                    TreeNode root = tree.Nodes[0];
+                    tree.SelectedNode = root;
+                    TreeNode docs = root.Nodes.Cast<TreeNode>().Single(n => n.Text == "Docs");
+                    tree.SelectedNode = docs;
+                    names = root.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
+                    tree.SelectedNode = docs.Nodes.Cast<TreeNode>().Single(n => n.Text == "Reports");
+                    stage = 2;
+                    folders.BeginInvoke(new MethodInvoker(Dialogs.Find<Button>(folders, "STR_BOXNET_FOLDER_OK").PerformClick));
+                }
+                else if (stage == 2 && folders == null && dialog != null)
+                {
+                    chosen = Dialogs.Find<TextBox>(dialog, "TXT_COLLECTION").Text;
+                    dialog.BeginInvoke(new MethodInvoker(Dialogs.Find<Button>(dialog, "STR_BOXNET_OK").PerformClick));
+                    return true;
+                }
+                return false;
+            });
+            Assert.True(_entry.ShowDestinationDialog(ConnectorId, "D1", IntPtr.Zero));
+            topFolders = names;
+            path = chosen;
+            return File.ReadAllText(Path.Combine(_appDir, "destinations", "D1", "settings.xml"));
+        }
+
+        [Fact]
+        public void DestinationMadeWithBrowseUploadsAJobIntoTheChosenFolder()
+        {
+            string[] topFolders;
+            string path;
+            string settings = MakeDestination("secret", out topFolders, out path);
+            Assert.Equal(new[] { "Docs", "Photos" }, topFolders);
+            Assert.Equal(@"All Files\Docs\Reports", path);
+            Assert.Contains("<UploadID>Docs/Reports</UploadID>", settings);
+            string a = LocalFile("a.txt", "first"), b = LocalFile("b.txt", "second");
+            Assert.Equal(JobResultCode.Success, RunJob("B1", settings, a, b));
+            Assert.Equal("first", File.ReadAllText(Path.Combine(_service.Dir, "Docs", "Reports", "a.txt")));
+            Assert.Equal("second", File.ReadAllText(Path.Combine(_service.Dir, "Docs", "Reports", "b.txt")));
+        }
+
+        [Fact]
+        public void WrongPasswordMissingFileAndOversizeEndFailed()
+        {
+            string password = System.Security.SecurityElement.Escape(ServiceManager.GetSecurityService().EncodeString("wrong"));
+            string settings = "<Settings><Id>" + ConnectorId + "</Id><Account><User>alice</User><Password>" + password
+                + "</Password></Account><UploadID>Photos</UploadID></Settings>";
+            string a = LocalFile("c.txt", "x");
+            Assert.Equal(JobResultCode.Failed, RunJob("B2", settings, a));
+            Assert.Contains(ConnectorException.GetErrorMessage(ConnectorErrorCodes.ErrorInvalidCredentialsOrConfiguration), _entry.GetJobStatusString("B2"));
+
+            Assert.Equal(JobResultCode.Failed, RunJob("B3", settings, Path.Combine(_appDir, "gone.txt")));
+            Assert.Contains("gone.txt", _entry.GetJobStatusString("B3"));
+
+            Assert.Equal(JobResultCode.Failed, RunJob("B4", settings, LocalFile("big.txt", new string('x', 2000))));
+            Assert.Contains("big.txt", _entry.GetJobStatusString("B4"));
+            Assert.Empty(Directory.GetFiles(Path.Combine(_service.Dir, "Photos")));
+        }
+    }
+}
