@@ -31,37 +31,14 @@ namespace Tests
         }
     }
 
-    public class BoxTests : IClassFixture<BoxServiceFixture>
+    public class BoxTests : ConnectorTests, IClassFixture<BoxServiceFixture>
     {
-        const string ConnectorId = "5C3E8D52-6B0A-4F7E-9C41-2D8A7B1E0F36";
         readonly BoxServiceFixture _service;
-        readonly Entry _entry;
-        readonly string _appDir;
 
         public BoxTests(BoxServiceFixture service)
+            : base("Box", "5C3E8D52-6B0A-4F7E-9C41-2D8A7B1E0F36", "[general]\nServiceUrl = " + service.Url + "\nLimitationPerUpload = 1000\n")
         {
             _service = service;
-            _entry = Host.Start(out _appDir, dir =>
-            {
-                Repo.InstallPlugin(dir, "Box");
-                File.WriteAllText(Path.Combine(dir, "plugins", "Box", "const.ini"), "[general]\nServiceUrl = " + service.Url + "\nLimitationPerUpload = 1000\n");
-            });
-        }
-
-        string LocalFile(string name, string text)
-        {
-            string path = Path.Combine(_appDir, name);
-            File.WriteAllText(path, text);
-            return path;
-        }
-
-        JobResultCode RunJob(string jobId, string settings, params string[] files)
-        {
-            Host.WriteJob(_appDir, jobId, ConnectorId, files, settings);
-            _entry.CreateUploaderDialog();
-            _entry.StartJob(jobId);
-            Host.WaitUntil(() => !_entry.IsJobProcessing(jobId));
-            return _entry.GetJobResultCode(jobId);
         }
 
         /// <summary>Makes destination D1 in the dialog, picking Docs\Reports with Browse.</summary>
@@ -102,10 +79,10 @@ namespace Tests
                 }
                 return false;
             });
-            Assert.True(_entry.ShowDestinationDialog(ConnectorId, "D1", IntPtr.Zero));
+            Assert.True(Entry.ShowDestinationDialog(ConnectorId, "D1", IntPtr.Zero));
             topFolders = names;
             path = chosen;
-            return File.ReadAllText(Path.Combine(_appDir, "destinations", "D1", "settings.xml"));
+            return File.ReadAllText(Path.Combine(AppDir, "destinations", "D1", "settings.xml"));
         }
 
         [Fact]
@@ -126,18 +103,17 @@ namespace Tests
         [Fact]
         public void WrongPasswordMissingFileAndOversizeEndFailed()
         {
-            string password = System.Security.SecurityElement.Escape(ServiceManager.GetSecurityService().EncodeString("wrong"));
-            string settings = "<Settings><Id>" + ConnectorId + "</Id><Account><User>alice</User><Password>" + password
+            string settings = "<Settings><Id>" + ConnectorId + "</Id><Account><User>alice</User><Password>" + Encoded("wrong")
                 + "</Password></Account><UploadID>Photos</UploadID></Settings>";
             string a = LocalFile("c.txt", "x");
             Assert.Equal(JobResultCode.Failed, RunJob("B2", settings, a));
-            Assert.Contains(ConnectorException.GetErrorMessage(ConnectorErrorCodes.ErrorInvalidCredentialsOrConfiguration), _entry.GetJobStatusString("B2"));
+            Assert.Contains(ConnectorException.GetErrorMessage(ConnectorErrorCodes.ErrorInvalidCredentialsOrConfiguration), Entry.GetJobStatusString("B2"));
 
-            Assert.Equal(JobResultCode.Failed, RunJob("B3", settings, Path.Combine(_appDir, "gone.txt")));
-            Assert.Contains("gone.txt", _entry.GetJobStatusString("B3"));
+            Assert.Equal(JobResultCode.Failed, RunJob("B3", settings, Path.Combine(AppDir, "gone.txt")));
+            Assert.Contains("gone.txt", Entry.GetJobStatusString("B3"));
 
             Assert.Equal(JobResultCode.Failed, RunJob("B4", settings, LocalFile("big.txt", new string('x', 2000))));
-            Assert.Contains("big.txt", _entry.GetJobStatusString("B4"));
+            Assert.Contains("big.txt", Entry.GetJobStatusString("B4"));
             Assert.Empty(Directory.GetFiles(Path.Combine(_service.Dir, "Photos")));
         }
     }

@@ -145,3 +145,52 @@ namespace Tests
         }
     }
 }
+
+namespace Tests
+{
+    using CloudUploaderManager;
+
+    /// <summary>
+    /// An app folder with one connector installed (and its const.ini, if given), initialized
+    /// through Entry, and jobs run through Entry as the host runs them.
+    /// </summary>
+    public abstract class ConnectorTests
+    {
+        protected readonly Entry Entry;
+        protected readonly string AppDir;
+        protected readonly string ConnectorId;
+
+        protected ConnectorTests(string plugin, string connectorId, string constIni)
+        {
+            ConnectorId = connectorId;
+            Entry = Host.Start(out AppDir, dir =>
+            {
+                Repo.InstallPlugin(dir, plugin);
+                if (constIni != null)
+                    File.WriteAllText(Path.Combine(dir, "plugins", plugin, "const.ini"), constIni);
+                Host.WriteJob(dir, "OLD", connectorId, new[] { "old.txt" });
+            });
+        }
+
+        protected static string Encoded(string password)
+        {
+            return System.Security.SecurityElement.Escape(CloudUploaderBase.ServiceManager.GetSecurityService().EncodeString(password));
+        }
+
+        protected string LocalFile(string name, string text)
+        {
+            string path = Path.Combine(AppDir, name);
+            File.WriteAllText(path, text);
+            return path;
+        }
+
+        protected JobResultCode RunJob(string jobId, string settings, params string[] files)
+        {
+            Host.WriteJob(AppDir, jobId, ConnectorId, files, settings);
+            Entry.CreateUploaderDialog();
+            Entry.StartJob(jobId);
+            Host.WaitUntil(() => !Entry.IsJobProcessing(jobId));
+            return Entry.GetJobResultCode(jobId);
+        }
+    }
+}

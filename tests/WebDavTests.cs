@@ -31,53 +31,28 @@ namespace Tests
         }
     }
 
-    public class WebDavTests : IClassFixture<WebDavServer>
+    public class WebDavTests : ConnectorTests, IClassFixture<WebDavServer>
     {
-        const string ConnectorId = "0A4690A9-8080-446a-8A59-5B7B22EA4AF4";
         readonly WebDavServer _server;
-        readonly Entry _entry;
-        readonly string _appDir;
 
-        public WebDavTests(WebDavServer server)
+        public WebDavTests(WebDavServer server) : base("WebDav", "0A4690A9-8080-446a-8A59-5B7B22EA4AF4", null)
         {
             _server = server;
-            _entry = Host.Start(out _appDir, dir =>
-            {
-                Repo.InstallPlugin(dir, "WebDav");
-                Host.WriteJob(dir, "W0", ConnectorId, new[] { "old.txt" });
-            });
         }
 
         string Settings(string url, string password, string folder)
         {
-            string encoded = System.Security.SecurityElement.Escape(ServiceManager.GetSecurityService().EncodeString(password));
-            return "<Settings><Id>" + ConnectorId + "</Id><Account><User>alice</User><Password>" + encoded
+            return "<Settings><Id>" + ConnectorId + "</Id><Account><User>alice</User><Password>" + Encoded(password)
                 + "</Password></Account><Directory>" + folder + "</Directory><Server>" + url + "</Server></Settings>";
-        }
-
-        string LocalFile(string name, string text)
-        {
-            string path = Path.Combine(_appDir, name);
-            File.WriteAllText(path, text);
-            return path;
-        }
-
-        JobResultCode RunJob(string jobId, string settings, params string[] files)
-        {
-            Host.WriteJob(_appDir, jobId, ConnectorId, files, settings);
-            _entry.CreateUploaderDialog();
-            _entry.StartJob(jobId);
-            Host.WaitUntil(() => !_entry.IsJobProcessing(jobId));
-            return _entry.GetJobResultCode(jobId);
         }
 
         [Fact]
         public void InitializeFindsTheConnectorAndItsJobs()
         {
-            ConnectorTpype type = _entry.GetConnectorTypes().Single();
+            ConnectorTpype type = Entry.GetConnectorTypes().Single();
             Assert.Equal(ConnectorId, type.ID);
             Assert.Equal("Upload to WEBDAV", type.Name);
-            Assert.Equal(ConnectorId, JobManager.FindJob("W0").Connector.Id);
+            Assert.Equal(ConnectorId, JobManager.FindJob("OLD").Connector.Id);
         }
 
         [Fact]
@@ -97,14 +72,14 @@ namespace Tests
         public void FailuresEndTheJobWithTheirMessage()
         {
             string a = LocalFile("c.txt", "x");
-            Assert.Equal(JobResultCode.Failed, RunJob("W2", Settings(_server.Url, "secret", "docs"), a, Path.Combine(_appDir, "gone.txt")));
-            Assert.Contains("gone.txt", _entry.GetJobStatusString("W2"));
+            Assert.Equal(JobResultCode.Failed, RunJob("W2", Settings(_server.Url, "secret", "docs"), a, Path.Combine(AppDir, "gone.txt")));
+            Assert.Contains("gone.txt", Entry.GetJobStatusString("W2"));
 
             Assert.Equal(JobResultCode.Failed, RunJob("W3", Settings(_server.Url, "wrong", "docs"), a));
-            Assert.Contains(ConnectorException.GetErrorMessage(ConnectorErrorCodes.ErrorInvalidCredentialsOrConfiguration), _entry.GetJobStatusString("W3"));
+            Assert.Contains(ConnectorException.GetErrorMessage(ConnectorErrorCodes.ErrorInvalidCredentialsOrConfiguration), Entry.GetJobStatusString("W3"));
 
             Assert.Equal(JobResultCode.Failed, RunJob("W4", Settings("http://127.0.0.1:" + Repo.FreePort(), "secret", "docs"), a));
-            Assert.Contains(ConnectorException.GetErrorMessage(ConnectorErrorCodes.ErrorCouldNotContactService), _entry.GetJobStatusString("W4"));
+            Assert.Contains(ConnectorException.GetErrorMessage(ConnectorErrorCodes.ErrorCouldNotContactService), Entry.GetJobStatusString("W4"));
             Assert.False(File.Exists(Path.Combine(_server.Dir, "data", "docs", "c.txt")));
         }
 
@@ -150,10 +125,10 @@ namespace Tests
                 dialog.BeginInvoke(new MethodInvoker(Dialogs.Find<Button>(dialog, "STR_WEBDAV_OK").PerformClick));
                 return stage == 2;
             });
-            Assert.True(_entry.ShowDestinationDialog(ConnectorId, "D1", IntPtr.Zero));
+            Assert.True(Entry.ShowDestinationDialog(ConnectorId, "D1", IntPtr.Zero));
             Assert.True(refused);
 
-            string dir = Path.Combine(_appDir, "destinations", "D1");
+            string dir = Path.Combine(AppDir, "destinations", "D1");
             DestinationInfo info = new DestinationInfo();
             Assert.True(info.Load(Path.Combine(dir, "destination.info")));
             Assert.Equal("Office", info.Name);

@@ -99,7 +99,7 @@ namespace EvernoteConnector
         {
             // The settings form class is named STR_EVERNOTE_TITLE.
             STR_EVERNOTE_TITLE dialog = new STR_EVERNOTE_TITLE();
-            dialog.Mode = FormMode.GUI_JOB;
+            dialog.Mode = FormMode.JobConfigure;
             dialog.JobID = jobId;
             dialog.SettingFilePath = System.IO.Path.Combine(System.IO.Path.Combine(ServiceManager.GetConfiguration().JobsDir, jobId), "settings.xml");
             // The dialog result is ignored here. Job settings are written by the form itself.
@@ -139,7 +139,7 @@ namespace EvernoteConnector
         public bool ShowSettingDialog(string settingId)
         {
             STR_EVERNOTE_TITLE dialog = new STR_EVERNOTE_TITLE();
-            dialog.Mode = FormMode.GUI_Destination;
+            dialog.Mode = FormMode.DestinationConfigure;
             dialog.DestinationID = settingId;
             dialog.SettingFilePath = System.IO.Path.Combine(System.IO.Path.Combine(ServiceManager.GetConfiguration().DestinationDir, settingId), "settings.xml");
             dialog.DestinationFilePath = System.IO.Path.Combine(System.IO.Path.Combine(ServiceManager.GetConfiguration().DestinationDir, settingId), "destination.info");

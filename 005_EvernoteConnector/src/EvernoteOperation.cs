@@ -54,7 +54,7 @@ namespace EvernoteConnector
         public void CheckLocalFiles(string[] uploadedFiles, out ConnectorResult result)
         {
             result = new ConnectorResult();
-            result.Result = ConnectorResultCode.Succ;
+            result.Result = ConnectorResultCode.Success;
 
             foreach (string filePath in uploadedFiles)
             {
@@ -63,7 +63,7 @@ namespace EvernoteConnector
                 if (!System.IO.File.Exists(filePath))
                 {
 
-                    string errorMsg = string.Format("{0}[{1}]",ConnectorException.GetErrorMessage(ConnectorErrorCodes.FILE_NOT_EXIST), filePath);
+                    string errorMsg = string.Format("{0}[{1}]",ConnectorException.GetErrorMessage(ConnectorErrorCodes.ErrorUploadedFileNotFound), filePath);
                     result.Result = ConnectorResultCode.Failed;
                     result.Description = errorMsg;
                     return;
@@ -75,7 +75,7 @@ namespace EvernoteConnector
                 {
                     // The limit is shown in whole megabytes by integer division. For example,
                     // 10485760 bytes shows as 10, and anything under 1048576 bytes shows as 0.
-                    string errorMsg = string.Format(ConnectorException.GetErrorMessage(ConnectorErrorCodes.FILE_OVER_LIMITATION), Connector.LimitationPerUpload/(1048576) );
+                    string errorMsg = string.Format(ConnectorException.GetErrorMessage(ConnectorErrorCodes.ErrorUploadSizeTooLarge), Connector.LimitationPerUpload/(1048576) );
                     result.Result = ConnectorResultCode.Failed;
                     result.Description = errorMsg;
                     return;
@@ -90,7 +90,7 @@ namespace EvernoteConnector
             try
             {
                 _evernoteCnt.Connect(Setting.Account.User, Setting.Account.Password);
-                result.Result = ConnectorResultCode.Succ;
+                result.Result = ConnectorResultCode.Success;
             }
             catch (ECException ece)
             {
@@ -122,7 +122,7 @@ namespace EvernoteConnector
                     directory.SubDirectories.Add(hiddenDirectory);
                 }
 
-                result.Result = ConnectorResultCode.Succ;
+                result.Result = ConnectorResultCode.Success;
 
             }
             catch (ECException ece)
@@ -142,7 +142,7 @@ namespace EvernoteConnector
             {
                 string resName = Path.GetFileNameWithoutExtension(filePath);
                 _evernoteCnt.UploadFile(resName, folderName, filePath);
-                result.Result = ConnectorResultCode.Succ;
+                result.Result = ConnectorResultCode.Success;
             }
             catch (ECException ece)
             {
@@ -150,7 +150,7 @@ namespace EvernoteConnector
                 result.Description = ErrorMsgMapping(ece.ErrorCode, ConnectorCurrentWork.UploadingFile);
                 // Only the file-not-exist message gets the path appended, which matches the format
                 // used in CheckLocalFiles.
-                if (result.Description == ConnectorException.GetErrorMessage(ConnectorErrorCodes.FILE_NOT_EXIST))
+                if (result.Description == ConnectorException.GetErrorMessage(ConnectorErrorCodes.ErrorUploadedFileNotFound))
                 {
                     result.Description = result.Description + "[" + filePath + "]";
                 }
@@ -165,56 +165,56 @@ namespace EvernoteConnector
         /// </summary>
         private static string ErrorMsgMapping(ECErrorCode ec, ConnectorCurrentWork workType)
         {
-            ConnectorErrorCodes codesErr = ConnectorErrorCodes.LOGON_FAILE;
+            ConnectorErrorCodes codesErr = ConnectorErrorCodes.ErrorCouldNotContactService;
             switch (ec)
             {
-                case ECErrorCode.FILE_TO_BE_UPLOAD_NOT_EXIST:
-                    codesErr = ConnectorErrorCodes.FILE_NOT_EXIST;
+                case ECErrorCode.ERR_FILEOPEN:
+                    codesErr = ConnectorErrorCodes.ErrorUploadedFileNotFound;
                     break;
-                case ECErrorCode.FILE_TYPE_NOT_SUPPORTED:
+                case ECErrorCode.ERR_FILESUPPORT:
                 // Quota, size and content rejections all collapse to a generic upload failure, so
                 // the detailed cause is not shown to the user.
-                case ECErrorCode.NOTEBOOK_FROM_MAX:
-                case ECErrorCode.TITLE_INVALID:
-                case ECErrorCode.NOTE_CONTENT_LENGTH_INVALID:
-                case ECErrorCode.RESOURCE_MIMETYPE_INVALID:
-                case ECErrorCode.NOTE_CONTENT_INVALID:
-                case ECErrorCode.NOTE_FROM_MAX:
-                case ECErrorCode.NOTE_SIZE_TOO_LARGE:
-                case ECErrorCode.NOTE_RESOURCE_TOO_MANY:
-                case ECErrorCode.RESOURCE_SIZE_TOO_LARGE:
-                case ECErrorCode.USER_EXCEEDS_UPLOAD_QUOTA:
-                    codesErr = ConnectorErrorCodes.UPLOAD_FAILED;
+                case ECErrorCode.NST_NOTEBOOKLIMIT:
+                case ECErrorCode.NST_NOTETITLE:
+                case ECErrorCode.NST_NOTECONTENT:
+                case ECErrorCode.NST_NOTEMIME:
+                case ECErrorCode.NST_NOTEDTD:
+                case ECErrorCode.NST_NOTELIMIT:
+                case ECErrorCode.NST_NOTETOOLARGE:
+                case ECErrorCode.NST_NOTERESOURCELT:
+                case ECErrorCode.NST_NOTERESOURCESZ:
+                case ECErrorCode.NST_NOTEQUOTA:
+                    codesErr = ConnectorErrorCodes.ErrorUploadOperationFailed;
                     break;
                 // A bad proxy setting is reported as an invalid account.
-                case ECErrorCode.USERNAME_OR_PASSWORD_EMPTY:
-                case ECErrorCode.INVALID_PROXY_SETTING:
-                case ECErrorCode.USERNAME_NOT_FOUND:
-                case ECErrorCode.PASSWORD_NOT_MATCH:
-                    codesErr = ConnectorErrorCodes.INVALID_ACCOUNT;
+                case ECErrorCode.CFG_USRPWDEMPTY:
+                case ECErrorCode.CFG_PROXYSETTING:
+                case ECErrorCode.AUT_USERNAME:
+                case ECErrorCode.AUT_PASSWORD:
+                    codesErr = ConnectorErrorCodes.ErrorInvalidCredentialsOrConfiguration;
                     break;
-                case ECErrorCode.NETWORK_FAILE:
-                case ECErrorCode.INCOMPATIBLE_CLIENT_PROTOCOL_VERSION:
-                case ECErrorCode.USER_ACCOUNT_CLOSED:
-                case ECErrorCode.FAILED_AUTHENTICATION_TOO_OFTEN:
-                    codesErr = ConnectorErrorCodes.LOGON_FAILE;
+                case ECErrorCode.CNT_NETWORKERROR:
+                case ECErrorCode.CNT_VERSIONERROR:
+                case ECErrorCode.CNT_ACCOUNTCLOSE:
+                case ECErrorCode.CNT_MANYFALIURES:
+                    codesErr = ConnectorErrorCodes.ErrorCouldNotContactService;
                     break;
-                case ECErrorCode.NOTEBOOK_NAME_INVALID:
-                case ECErrorCode.NAME_ALREADY_IN_USE:
-                case ECErrorCode.NOTEBOOK_NOT_OWNED_BY_USER:
-                    codesErr = ConnectorErrorCodes.INVALID_PARAMETER;
+                case ECErrorCode.NST_NOTEBOOKNAME:
+                case ECErrorCode.NST_NOTEBOOKEXIST:
+                case ECErrorCode.NST_NOTENOTEBOOK:
+                    codesErr = ConnectorErrorCodes.ErrorInvalidNotebook;
                     break;
                 default:
                     switch (workType)
                     {
                         case ConnectorCurrentWork.LoggingOn:
-                            codesErr = ConnectorErrorCodes.LOGON_FAILE;
+                            codesErr = ConnectorErrorCodes.ErrorCouldNotContactService;
                             break;
                         case ConnectorCurrentWork.RetaingDirectory:
-                            codesErr = ConnectorErrorCodes.GET_DIRECTORY_FAILED;
+                            codesErr = ConnectorErrorCodes.ErrorCouldNotRetrieveDirectoryList;
                             break;
                         case ConnectorCurrentWork.UploadingFile:
-                            codesErr = ConnectorErrorCodes.UPLOAD_FAILED;
+                            codesErr = ConnectorErrorCodes.ErrorUploadOperationFailed;
                             break;
                         default:
                             break;
@@ -239,30 +239,30 @@ namespace EvernoteConnector
 
         private void FillErrorMsg()
         {
-            _errMsg[ECErrorCode.INTERNAL_ERROR] = "Internal error";
-            _errMsg[ECErrorCode.FILE_TO_BE_UPLOAD_NOT_EXIST] = "File to be uploaded can not be happened.";
-            _errMsg[ECErrorCode.FILE_TYPE_NOT_SUPPORTED] = "Type of file to be uploaded is not supported.";
-            _errMsg[ECErrorCode.USERNAME_OR_PASSWORD_EMPTY] = "Username or password is empty.";
-            _errMsg[ECErrorCode.INVALID_PROXY_SETTING] = "Invalid proxy setting.";
-            _errMsg[ECErrorCode.NETWORK_FAILE] = "Network error.";
-            _errMsg[ECErrorCode.INCOMPATIBLE_CLIENT_PROTOCOL_VERSION] = "Incompatible client protocol version.";
-            _errMsg[ECErrorCode.USER_ACCOUNT_CLOSED] = "User account is closed.";
-            _errMsg[ECErrorCode.FAILED_AUTHENTICATION_TOO_OFTEN] = "Failed authentication too often, try later.";
-            _errMsg[ECErrorCode.USERNAME_NOT_FOUND] = "Username not found.";
-            _errMsg[ECErrorCode.PASSWORD_NOT_MATCH] = "Password not match.";
-            _errMsg[ECErrorCode.NOTEBOOK_NAME_INVALID] = "Invalid notebook name.";
-            _errMsg[ECErrorCode.NOTEBOOK_FROM_MAX] = "At max number of notebooks.";
-            _errMsg[ECErrorCode.NAME_ALREADY_IN_USE] = "Name already in use.";
-            _errMsg[ECErrorCode.TITLE_INVALID] = "Invalid note title.";
-            _errMsg[ECErrorCode.NOTE_CONTENT_LENGTH_INVALID] = "Invalid length for note content.";
-            _errMsg[ECErrorCode.RESOURCE_MIMETYPE_INVALID] = "Invalid resource MIME type.";
-            _errMsg[ECErrorCode.NOTE_CONTENT_INVALID] = "Note content doesn't validate against DTD.";
-            _errMsg[ECErrorCode.NOTE_FROM_MAX] = "At max number of note.";
-            _errMsg[ECErrorCode.NOTE_SIZE_TOO_LARGE] = "Note size too large.";
-            _errMsg[ECErrorCode.NOTE_RESOURCE_TOO_MANY] = "Too many resources on Note.";
-            _errMsg[ECErrorCode.RESOURCE_SIZE_TOO_LARGE] = "Resource of note too large.";
-            _errMsg[ECErrorCode.USER_EXCEEDS_UPLOAD_QUOTA] = "Note exceeds upload quota.";
-            _errMsg[ECErrorCode.NOTEBOOK_NOT_OWNED_BY_USER] = "Notebook specified not owned by user.";
+            _errMsg[ECErrorCode.ERR_UNKNOW] = "Internal error";
+            _errMsg[ECErrorCode.ERR_FILEOPEN] = "File to be uploaded can not be happened.";
+            _errMsg[ECErrorCode.ERR_FILESUPPORT] = "Type of file to be uploaded is not supported.";
+            _errMsg[ECErrorCode.CFG_USRPWDEMPTY] = "Username or password is empty.";
+            _errMsg[ECErrorCode.CFG_PROXYSETTING] = "Invalid proxy setting.";
+            _errMsg[ECErrorCode.CNT_NETWORKERROR] = "Network error.";
+            _errMsg[ECErrorCode.CNT_VERSIONERROR] = "Incompatible client protocol version.";
+            _errMsg[ECErrorCode.CNT_ACCOUNTCLOSE] = "User account is closed.";
+            _errMsg[ECErrorCode.CNT_MANYFALIURES] = "Failed authentication too often, try later.";
+            _errMsg[ECErrorCode.AUT_USERNAME] = "Username not found.";
+            _errMsg[ECErrorCode.AUT_PASSWORD] = "Password not match.";
+            _errMsg[ECErrorCode.NST_NOTEBOOKNAME] = "Invalid notebook name.";
+            _errMsg[ECErrorCode.NST_NOTEBOOKLIMIT] = "At max number of notebooks.";
+            _errMsg[ECErrorCode.NST_NOTEBOOKEXIST] = "Name already in use.";
+            _errMsg[ECErrorCode.NST_NOTETITLE] = "Invalid note title.";
+            _errMsg[ECErrorCode.NST_NOTECONTENT] = "Invalid length for note content.";
+            _errMsg[ECErrorCode.NST_NOTEMIME] = "Invalid resource MIME type.";
+            _errMsg[ECErrorCode.NST_NOTEDTD] = "Note content doesn't validate against DTD.";
+            _errMsg[ECErrorCode.NST_NOTELIMIT] = "At max number of note.";
+            _errMsg[ECErrorCode.NST_NOTETOOLARGE] = "Note size too large.";
+            _errMsg[ECErrorCode.NST_NOTERESOURCELT] = "Too many resources on Note.";
+            _errMsg[ECErrorCode.NST_NOTERESOURCESZ] = "Resource of note too large.";
+            _errMsg[ECErrorCode.NST_NOTEQUOTA] = "Note exceeds upload quota.";
+            _errMsg[ECErrorCode.NST_NOTENOTEBOOK] = "Notebook specified not owned by user.";
         }
     }
 }

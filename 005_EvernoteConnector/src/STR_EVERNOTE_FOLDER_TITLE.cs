@@ -206,7 +206,7 @@ namespace EvernoteConnector
                 // Runs on the worker thread and fills _directory by ref; the end-of-directory
                 // handler reads _directory, so the events are raised off the UI thread and their
                 // handlers marshal back with Invoke.
-                this._service.PerformRetainDirectory(ref this._directory);
+                this._service.PerformRetainDirectory(out this._directory);
             };
             _worker.RunWorkerAsync();
 
@@ -236,7 +236,7 @@ namespace EvernoteConnector
             };
             this._onEndLog = (object s, ConnectorResult args) => {
                 // A failed logon only re-enables Cancel; OK stays disabled.
-                if (args.Result == ConnectorResultCode.Fail) {
+                if (args.Result == ConnectorResultCode.Failed) {
                     MessageBox.Show(this, EvernoteResource.GetString("STR_EVERNOTE_FOLDER_ERR1"),
                         CloudUploaderBase.Resources.CloudUploaderBaseResource.GetString("ErrorTitle"),
                         MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -247,7 +247,7 @@ namespace EvernoteConnector
 
             };
             this._onEndRetainDirectory = (object s, ConnectorResult args) => {
-                if (args.Result == ConnectorResultCode.Fail) {
+                if (args.Result == ConnectorResultCode.Failed) {
                     MessageBox.Show(this, EvernoteResource.GetString("STR_EVERNOTE_FOLDER_ERR2"),
                         CloudUploaderBase.Resources.CloudUploaderBaseResource.GetString("ErrorTitle"),
                         MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -301,13 +301,13 @@ namespace EvernoteConnector
                 // correct. Any other error closes it.
                 switch (LastUIError)
                 {
-                    case UIError.InvalidDestinationName:
+                    case UIError.DestinationNameError:
                         TXT_DSTNAME.Focus();
                         break;
-                    case UIError.InvalidConnectionSetting:
+                    case UIError.MissingSettings:
                         TXT_USERNAME.Focus();
                         break;
-                    case UIError.DestinationNameDuplicated:
+                    case UIError.SavingSettingError:
                         // A duplicated destination name closes the dialog with a Cancel result
                         // rather than returning the user to the name box.
                         this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
@@ -346,7 +346,7 @@ namespace EvernoteConnector
             // only then is it prefilled from _Destination.
             STR_EVERNOTE_DSTNAME.Visible = false;
             TXT_DSTNAME.Visible = false;
-            if (FormMode.NEWDESTINATION == Mode)
+            if (FormMode.DestinationConfigure == Mode)
             {
                 STR_EVERNOTE_DSTNAME.Visible = true;
                 TXT_DSTNAME.Visible = true;

@@ -5,6 +5,8 @@ using CloudUploaderBase;
 
 namespace EvernoteConnector.Resources
 {
+    // The class EvernoteConnector.EvernoteConnector would otherwise hide the namespace below.
+    using EvernoteConnector = global::EvernoteConnector;
     public class EvernoteResourceFetcher : CloudUploaderBase.IResoureceFetcher
     {
         public ResourceManager FindResource()

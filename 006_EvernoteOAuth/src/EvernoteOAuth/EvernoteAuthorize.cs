@@ -97,6 +97,8 @@ namespace EvernoteOAuth
                 HttpWebRequest getTempTokenRequest = (HttpWebRequest)WebRequest.Create(EvernoteOAuthConstants.RequestUrl);
                 getTempTokenRequest.Method = "POST";
                 getTempTokenRequest.KeepAlive = false;
+                // The POST has no body; Mono sends no Content-Length for it unless told.
+                getTempTokenRequest.ContentLength = 0;
 
                 //Set Authorization Header
                 StringBuilder sb = new StringBuilder();
@@ -180,6 +182,8 @@ namespace EvernoteOAuth
                 HttpWebRequest getTempTokenRequest = (HttpWebRequest)WebRequest.Create(EvernoteOAuthConstants.RequestUrl);
                 getTempTokenRequest.Method = "POST";
                 getTempTokenRequest.KeepAlive = false;
+                // The POST has no body; Mono sends no Content-Length for it unless told.
+                getTempTokenRequest.ContentLength = 0;
 
                 //Set Authorization Header
                 StringBuilder sb = new StringBuilder();

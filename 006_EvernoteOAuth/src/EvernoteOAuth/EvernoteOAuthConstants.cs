@@ -9,8 +9,22 @@ namespace EvernoteOAuth
         /// <summary>
         /// One endpoint serves both the temporary token request and the access token exchange.
         /// </summary>
-        public const string RequestUrl = "https://www.evernote.com/oauth";
-        public const string AuthorizationUrl = "https://www.evernote.com/OAuth.action";
+        public static readonly string RequestUrl = Setting("RequestUrl", "https://www.evernote.com/oauth");
+        public static readonly string AuthorizationUrl = Setting("AuthorizationUrl", "https://www.evernote.com/OAuth.action");
+
+        /// <summary>
+        /// A value of const.ini beside the connector (section general), else the default.
+        /// </summary>
+        private static string Setting(string key, string defaultValue)
+        {
+            CloudUploaderBase.ScriptIO script = new CloudUploaderBase.ScriptIO();
+            string path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(EvernoteOAuthConstants).Assembly.Location), "const.ini");
+            if (!script.Load(path))
+                return defaultValue;
+            script.SetDefaultSection("general");
+            string value = script.GetStringValue(key);
+            return value == "" ? defaultValue : value;
+        }
 
         public const string ConsumerKeyName = "oauth_consumer_key";
         public const string SignatureName = "oauth_signature";

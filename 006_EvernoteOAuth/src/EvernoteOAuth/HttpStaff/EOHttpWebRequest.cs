@@ -60,6 +60,8 @@ namespace EvernoteOAuth.HttpStaff
                         // Location is used as given and must be an absolute URL, or
                         // WebRequest.Create throws.
                         HttpWebRequest newRequest = WebRequest.Create(response.Headers["Location"]) as HttpWebRequest;
+                        // Frees the connection, or a few redirects use up the connection limit.
+                        response.Close();
 
                         //method must be set to GET , See 3xx spec of HTTP/1.1
                         newRequest.Method = "GET";
