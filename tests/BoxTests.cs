@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -10,25 +9,9 @@ using Xunit;
 namespace Tests
 {
     /// <summary>The Box stand-in from stubs/ on a free loopback port, with account alice.</summary>
-    public class BoxServiceFixture : IDisposable
+    public class BoxServiceFixture : StandInService
     {
-        public readonly string Dir = Fixtures.NewDir();
-        public readonly string Url;
-        readonly Process _process;
-
-        public BoxServiceFixture()
-        {
-            int port = Repo.FreePort();
-            Url = "http://127.0.0.1:" + port;
-            _process = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" {1} \"{2}\" alice secret Docs Docs/Reports Photos",
-                Path.Combine(Repo.Root, "bin", "stubs", "BoxService.exe"), port, Dir)) { UseShellExecute = false, RedirectStandardOutput = true });
-            _process.StandardOutput.ReadLine();
-        }
-
-        public void Dispose()
-        {
-            _process.Kill();
-        }
+        public BoxServiceFixture() : base("BoxService.exe", "alice secret Docs Docs/Reports Photos") { }
     }
 
     public class BoxTests : ConnectorTests, IClassFixture<BoxServiceFixture>

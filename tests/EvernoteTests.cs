@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -10,25 +9,9 @@ using Xunit;
 namespace Tests
 {
     /// <summary>The Evernote stand-in from stubs/ with account alice and notebooks Personal (default) and Work.</summary>
-    public class EvernoteServiceFixture : IDisposable
+    public class EvernoteServiceFixture : StandInService
     {
-        public readonly string Dir = Fixtures.NewDir();
-        public readonly string Url;
-        readonly Process _process;
-
-        public EvernoteServiceFixture()
-        {
-            int port = Repo.FreePort();
-            Url = "http://127.0.0.1:" + port;
-            _process = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" {1} \"{2}\" alice secret Personal Work",
-                Path.Combine(Repo.Root, "bin", "stubs", "EvernoteService.exe"), port, Dir)) { UseShellExecute = false, RedirectStandardOutput = true });
-            _process.StandardOutput.ReadLine();
-        }
-
-        public void Dispose()
-        {
-            _process.Kill();
-        }
+        public EvernoteServiceFixture() : base("EvernoteService.exe", "alice secret Personal Work") { }
     }
 
     public class EvernoteTests : ConnectorTests, IClassFixture<EvernoteServiceFixture>

@@ -194,3 +194,31 @@ namespace Tests
         }
     }
 }
+
+namespace Tests
+{
+    using System.Diagnostics;
+
+    /// <summary>A stand-in service from stubs/ run on a free loopback port: EXE PORT DIR ARGS.</summary>
+    public abstract class StandInService : IDisposable
+    {
+        public readonly string Dir = Fixtures.NewDir();
+        public readonly string Url;
+        readonly Process _process;
+
+        protected StandInService(string exe, string args)
+        {
+            int port = Repo.FreePort();
+            Url = "http://127.0.0.1:" + port;
+            _process = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" {1} \"{2}\" {3}",
+                Path.Combine(Repo.Root, "bin", "stubs", exe), port, Dir, args)) { UseShellExecute = false, RedirectStandardOutput = true });
+            // The service prints one line once it listens.
+            _process.StandardOutput.ReadLine();
+        }
+
+        public void Dispose()
+        {
+            _process.Kill();
+        }
+    }
+}

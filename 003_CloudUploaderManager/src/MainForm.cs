@@ -145,6 +145,11 @@ namespace CloudUploaderManager
             return GetString(id) + (result == null ? "" : result.Description);
         }
 
+        private static string UploadOutcome(JobProcessResult result)
+        {
+            return result.Code == JobProcessResultCode.Success ? GetString("STR_DES_UPLOADSUCCEED") : WithError("STR_DES_UPLOADFAILED", result);
+        }
+
         #endregion rows
 
         #region IJobObserver
@@ -194,21 +199,12 @@ namespace CloudUploaderManager
 
         public void OnEndProcessFile(string sJobId, int index, string filePath, JobProcessResult result)
         {
-            if (result.Code == JobProcessResultCode.Success)
-                Report(sJobId, GetString("STR_DES_UPLOADSUCCEED"), filePath);
-            else
-                Report(sJobId, WithError("STR_DES_UPLOADFAILED", result), filePath);
+            Report(sJobId, UploadOutcome(result), filePath);
         }
 
         public void OnEndProcessJob(string sJobId, JobProcessResult result)
         {
-            Job job = JobManager.FindJob(sJobId);
-            if (job == null)
-                return;
-            string description = result.Code == JobProcessResultCode.Success
-                ? GetString("STR_DES_UPLOADSUCCEED") : WithError("STR_DES_UPLOADFAILED", result);
-            job.JobStatusString = description;
-            OnFormThread(delegate { UpdateRow(job, description, null); });
+            Report(sJobId, UploadOutcome(result), null);
         }
 
         #endregion IJobObserver

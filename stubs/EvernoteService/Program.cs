@@ -214,25 +214,13 @@ namespace EvernoteService
             switch (message.Name)
             {
                 case "listNotebooks":
-                    NoteStore.listNotebooks_args listArgs = new NoteStore.listNotebooks_args();
-                    listArgs.Read(prot);
-                    NoteStore.listNotebooks_result listResult = new NoteStore.listNotebooks_result();
-                    Run(() => listResult.Success = listNotebooks(listArgs.AuthenticationToken), e => listResult.UserException = e);
-                    reply = listResult;
+                    reply = Serve(prot, new NoteStore.listNotebooks_args(), new NoteStore.listNotebooks_result(), a => listNotebooks(a.AuthenticationToken));
                     break;
                 case "createNotebook":
-                    NoteStore.createNotebook_args notebookArgs = new NoteStore.createNotebook_args();
-                    notebookArgs.Read(prot);
-                    NoteStore.createNotebook_result notebookResult = new NoteStore.createNotebook_result();
-                    Run(() => notebookResult.Success = createNotebook(notebookArgs.AuthenticationToken, notebookArgs.Notebook), e => notebookResult.UserException = e);
-                    reply = notebookResult;
+                    reply = Serve(prot, new NoteStore.createNotebook_args(), new NoteStore.createNotebook_result(), a => createNotebook(a.AuthenticationToken, a.Notebook));
                     break;
                 case "createNote":
-                    NoteStore.createNote_args noteArgs = new NoteStore.createNote_args();
-                    noteArgs.Read(prot);
-                    NoteStore.createNote_result noteResult = new NoteStore.createNote_result();
-                    Run(() => noteResult.Success = createNote(noteArgs.AuthenticationToken, noteArgs.Note), e => noteResult.UserException = e);
-                    reply = noteResult;
+                    reply = Serve(prot, new NoteStore.createNote_args(), new NoteStore.createNote_result(), a => createNote(a.AuthenticationToken, a.Note));
                     break;
                 default:
                     TProtocolUtil.Skip(prot, TType.Struct);
@@ -248,16 +236,19 @@ namespace EvernoteService
             Reply(context, 200, "application/x-thrift", output.ToArray());
         }
 
-        static void Run(Action call, Action<EDAMUserException> failed)
+        /// <summary>Reads the call's arguments and answers with its value or its user error.</summary>
+        static StructIO.Struct Serve<TArgs, T>(TProtocol prot, TArgs args, NoteStore.Result<T> result, Func<TArgs, T> call) where TArgs : StructIO.Struct
         {
+            args.Read(prot);
             try
             {
-                call();
+                result.Success = call(args);
             }
             catch (EDAMUserException e)
             {
-                failed(e);
+                result.UserException = e;
             }
+            return result;
         }
 
         static EDAMUserException UserError(EDAMErrorCode code, string parameter)
