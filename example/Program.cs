@@ -41,6 +41,8 @@ namespace ExampleHost
             _ui = new Control();
             _ui.CreateControl();
             IntPtr handle = _ui.Handle;
+            // The uploader dialog observes the jobs, so a host creates it before any job starts.
+            _entry.CreateUploaderDialog();
             Thread reader = new Thread(ReadCommands);
             reader.IsBackground = true;
             reader.Start();
