@@ -77,6 +77,17 @@ namespace Tests
             Assert.Equal(new[] { "Docs", "Photos" }, topFolders);
             Assert.Equal(@"All Files\Docs\Reports", path);
             Assert.Contains("<UploadID>Docs/Reports</UploadID>", settings);
+            // Reopened and closed with OK unchanged, the destination keeps the folder Browse chose.
+            Dialogs.WhileModal(() =>
+            {
+                Form dialog = Dialogs.Open("STR_BOXNET_TITLE");
+                if (dialog != null)
+                    dialog.BeginInvoke(new MethodInvoker(Dialogs.Find<Button>(dialog, "STR_BOXNET_OK").PerformClick));
+                return dialog != null;
+            });
+            Assert.True(Entry.ShowDestinationDialog(ConnectorId, "D1", IntPtr.Zero));
+            settings = File.ReadAllText(Path.Combine(AppDir, "destinations", "D1", "settings.xml"));
+            Assert.Contains("<UploadID>Docs/Reports</UploadID>", settings);
             string a = LocalFile("a.txt", "first"), b = LocalFile("b.txt", "second");
             Assert.Equal(JobResultCode.Success, RunJob("B1", settings, a, b));
             Assert.Equal("first", File.ReadAllText(Path.Combine(_service.Dir, "Docs", "Reports", "a.txt")));

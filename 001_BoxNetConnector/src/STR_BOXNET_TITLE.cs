@@ -58,7 +58,10 @@ namespace BoxNetConnector
         {
             TXT_USERNAME.Text = _Settings.Account.User;
             TXT_PASSWORD.Text = _Settings.Account.Password;
+            // The folder box's TextChanged handler clears UploadID, so the saved one is kept across it.
+            string uploadId = ((BoxNetSetting)_Settings).UploadID;
             TXT_COLLECTION.Text = _Settings.Directory;
+            ((BoxNetSetting)_Settings).UploadID = uploadId;
         }
 
         /// <summary>
