@@ -3,7 +3,6 @@
 # "./build.sh start [APP_DIR [PRODUCT_KEY [CATALOG]]]" starts the example host.
 set -e
 cd "$(dirname "$0")"
-export MONO_IOMAP=all
 dotnet build CloudUploader.slnx -c Release -nologo -v quiet
 if [ "$1" = "test" ]; then
     runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"

@@ -78,6 +78,7 @@ namespace Tests
             Assert.Equal(new DateTime(2024, 5, 6, 7, 8, 9), items.CreationTime);
             Assert.Equal("tester", items.CreationUser);
             Assert.True(items.Items.ContainsKey(@"c:\data\a.txt"));
+            Assert.Contains(@"C:\Data\A.txt", items.Items.Keys);
             Assert.Equal(0, items.CompleteCount);
 
             Assert.True(items.UpdateStatus(@"C:\DATA\A.TXT", new FileStatus { Code = StatusCode.Upload_Succed, Error = "ok" }));

@@ -197,7 +197,7 @@ namespace CloudUploaderBase {
         public WorkItems() {
             CreationTime  = new DateTime();
             CompletionTime  = new DateTime();
-            Items = new Dictionary<string, FileStatus>();
+            Items = new Dictionary<string, FileStatus>(StringComparer.OrdinalIgnoreCase);
         }
 
 		/// <summary>
@@ -239,8 +239,8 @@ namespace CloudUploaderBase {
                     // named StatusCode.
                     file_status.Code = (StatusCode)int.Parse(node.SelectSingleNode("status").InnerText);
                     file_status.Error = node.SelectSingleNode("error").InnerText;
-                    // Keys are lower-cased, so lookups must lower-case the path too.
-                    Items.Add(path.ToLower(), file_status);
+                    // Keys keep the path as written; Items ignores case in its lookups.
+                    Items.Add(path, file_status);
 				}
 
 				_file = file;
