@@ -206,6 +206,59 @@ namespace Tests
             Assert.Equal(JobProcessResultCode.Abort, _observer.LastResult.Code);
             Assert.False(worker.IsWorking);
         }
+
+        [Fact]
+        public void AnExceptionFromAnUploadEndsTheJobFailedWithItsMessage()
+        {
+            JobInfo info = Job(new[] { "a", "b" }, StatusCode.UnHandled);
+            ScriptedOperation op = new ScriptedOperation();
+            op.DuringUpload = f => { if (f == "b") throw new IOException("network down"); };
+            Assert.Equal(ConnectorResultCode.Failed, new ConnectorWorker(op).PerformUploadJob(ref info, ""));
+            Assert.Equal("network down", info.UploadedItems.LastError);
+            Assert.Equal(JobProcessResultCode.Fail, _observer.LastResult.Code);
+        }
+
+        [Fact]
+        public void ACallWhileAJobRunsIsRefusedAndLeavesThatJobAlone()
+        {
+            JobInfo info = Job(new[] { "a", "b" }, StatusCode.UnHandled);
+            JobInfo other = Job(new[] { "c" }, StatusCode.UnHandled);
+            other.ID = "J2";
+            ScriptedOperation op = new ScriptedOperation();
+            ConnectorWorker worker = new ConnectorWorker(op);
+            op.DuringUpload = f =>
+            {
+                if (f != "a") return;
+                worker.Stop();
+                Assert.Equal(ConnectorResultCode.Failed, worker.PerformUploadJob(ref other, ""));
+                Assert.True(worker.IsWorking);
+            };
+            Assert.Equal(ConnectorResultCode.Abort, worker.PerformUploadJob(ref info, ""));
+            Assert.Equal(new[] { "a" }, op.Uploaded.ToArray());
+            Assert.Equal(1, _observer.Calls.FindAll(c => c.StartsWith("end ")).Count);
+        }
+    }
+
+    public class SettingBaseTests
+    {
+        [Fact]
+        public void SaveLeavesThePasswordsPlainSoASecondSaveReadsBack()
+        {
+            string appDir;
+            Host.Start(out appDir);
+            string file = Path.Combine(appDir, "settings.xml");
+            SettingBase setting = new SettingBase();
+            setting.Account.Password = "s3cret";
+            setting.Proxy.Password = "pr0xy";
+            Assert.True(setting.Save(file));
+            Assert.Equal("s3cret", setting.Account.Password);
+            Assert.True(setting.Save(file));
+            Assert.DoesNotContain("s3cret", File.ReadAllText(file));
+            SettingBase read = new SettingBase();
+            Assert.True(read.Load(file));
+            Assert.Equal("s3cret", read.Account.Password);
+            Assert.Equal("pr0xy", read.Proxy.Password);
+        }
     }
 
     public class StringTableTests
@@ -224,6 +277,9 @@ namespace Tests
                 Assert.Equal("NoSuchKey", CloudUploaderBaseResource.GetString("NoSuchKey"));
                 ResourceBase.Language = "xx-YY";
                 Assert.Equal("Warning", CloudUploaderBaseResource.GetString("WarnTitle"));
+                // The full name of a language whose table is keyed by its bare code reaches it too.
+                ResourceBase.Language = "ja-JP";
+                Assert.Equal("保存先の名前を空にすることはできません。", CloudUploaderBaseResource.GetString("ErrorEmptyDestName"));
             }
             finally { ResourceBase.Language = old; }
         }

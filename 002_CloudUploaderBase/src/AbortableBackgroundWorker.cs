@@ -8,8 +8,9 @@ namespace CloudUploaderBase
         private Thread workerThread;
 
         /// <summary>
-        /// Records the thread so Abort can target it. ResetAbort stops the abort from being
-        /// rethrown after the catch, and Cancel marks the run as cancelled.
+        /// Records the thread so Abort can target it, and forgets it once the work ends, since the
+        /// pool then reuses that thread. ResetAbort stops the abort from being rethrown after the
+        /// catch, and Cancel marks the run as cancelled.
         /// </summary>
         protected override void OnDoWork(DoWorkEventArgs e)
         {
@@ -23,10 +24,14 @@ namespace CloudUploaderBase
                 e.Cancel = true; 
                 Thread.ResetAbort();
             }
+            finally
+            {
+                workerThread = null;
+            }
         }
 
         /// <summary>
-        /// Does nothing if no work has started or the worker was already aborted.
+        /// Does nothing if no work is running or the worker was already aborted.
         /// </summary>
         public void Abort()
         {

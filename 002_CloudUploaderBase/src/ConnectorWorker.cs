@@ -12,6 +12,7 @@ namespace CloudUploaderBase
     {
         private bool _stopRequest = false;
         private IConnectorOperation _operation;
+        private readonly object _workingLock = new object();
 
         public IConnectorOperation Operation
         {
@@ -81,20 +82,25 @@ namespace CloudUploaderBase
         /// </summary>
         public ConnectorResultCode PerformUploadJob(ref JobInfo jobInfo, String folder)
         {
-            // A Stop issued before this call does not cancel the new job.
-            _stopRequest = false;
             ConnectorResult result = new ConnectorResult();
-            try
+            // Checked and set under one lock and before the try, so a call made while a job runs
+            // returns at once and leaves that job's flag, stop request and end report alone.
+            lock (_workingLock)
             {
-                // Every exit below throws into the empty catch. The finally block then clears
-                // IsWorking and ends the job with the current result.
                 if (IsWorking)
                 {
                     result.Result = ConnectorResultCode.Failed;
                     result.Description = "The job is uploading";
-                    throw new Exception();
+                    return result.Result;
                 }
                 IsWorking = true;
+            }
+            // A Stop issued before this call does not cancel the new job.
+            _stopRequest = false;
+            try
+            {
+                // Every exit below throws into the catch. The finally block then clears
+                // IsWorking and ends the job with the current result.
                 // Clears the error left by a previous run.
                 jobInfo.UploadedItems.UpdateLastError("");
                 ServiceManager.GetJobObserver().OnBeginProcessJob(jobInfo.ID);
@@ -105,7 +111,6 @@ namespace CloudUploaderBase
                 Operation.CheckLocalFiles(uploadedItems, out result);
                 if (result.Result == ConnectorResultCode.Failed)
                 {
-                    ServiceManager.GetJobObserver().OnEndProcessJob(jobInfo.ID, result.ConvertToJobResult());
                     throw new Exception();
                 }
                 ServiceManager.GetJobObserver().OnBeginLogOn(jobInfo.ID);
@@ -176,9 +181,17 @@ namespace CloudUploaderBase
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
-
+                // The exits above leave a result other than Success. An exception from a
+                // connector or file call can leave the last step's Success, so it ends the job
+                // as failed with its message.
+                if (result.Result == ConnectorResultCode.Success)
+                {
+                    result.Result = ConnectorResultCode.Failed;
+                    result.Description = e.Message;
+                    jobInfo.UploadedItems.UpdateLastError(e.Message);
+                }
             }
             finally
             {
@@ -194,12 +207,15 @@ namespace CloudUploaderBase
         /// </summary>
         public ConnectorResultCode PerformUploadJob_Old(ref JobInfo jobInfo, String folder)
         {
-            if (IsWorking)
+            lock (_workingLock)
             {
-                return ConnectorResultCode.Failed;
+                if (IsWorking)
+                {
+                    return ConnectorResultCode.Failed;
+                }
+                _stopRequest = false;
+                IsWorking = true;
             }
-            _stopRequest = false;
-            IsWorking = true;
             ServiceManager.GetJobObserver().OnBeginProcessJob(jobInfo.ID);
             ConnectorResult result;
             String[] uploadedItems = new String[jobInfo.UploadedItems.Items.Keys.Count];
@@ -224,6 +240,7 @@ namespace CloudUploaderBase
                 result.Result = ConnectorResultCode.Abort;
                 result.Description = ConnectorException.GetErrorMessage(ConnectorErrorCodes.ErrorCancelledlByUser);
                 ServiceManager.GetJobObserver().OnEndLogOn(jobInfo.ID, result.ConvertToJobResult());
+                ServiceManager.GetJobObserver().OnEndProcessJob(jobInfo.ID, result.ConvertToJobResult());
                 IsWorking = false;
                 return ConnectorResultCode.Abort;
             }
@@ -250,7 +267,8 @@ namespace CloudUploaderBase
                             ServiceManager.GetLogger().WriteMessage("stop by user");
                             result.Result = ConnectorResultCode.Abort;
                             result.Description = ConnectorException.GetErrorMessage(ConnectorErrorCodes.ErrorCancelledlByUser);
-                            ServiceManager.GetJobObserver().OnEndLogOn(jobInfo.ID, result.ConvertToJobResult());
+                            ServiceManager.GetJobObserver().OnEndProcessFile(jobInfo.ID, index, localPath, result.ConvertToJobResult());
+                            ServiceManager.GetJobObserver().OnEndProcessJob(jobInfo.ID, result.ConvertToJobResult());
                             IsWorking = false;
                             return ConnectorResultCode.Abort;
                         }
@@ -271,6 +289,7 @@ namespace CloudUploaderBase
                 }
             }
             ConnectorResultCode ret = (allSubmitted == true) ? ConnectorResultCode.Success : ConnectorResultCode.Failed;
+            ServiceManager.GetJobObserver().OnEndProcessJob(jobInfo.ID, result.ConvertToJobResult());
             IsWorking = false;
             return ret;
         }

@@ -84,6 +84,10 @@ namespace CloudUploaderBase
 
         public bool Save(string filepath)
         {
+            // The plain passwords are put back after serializing, so this object stays usable and
+            // a second Save does not encode them twice.
+            string accountPassword = _account.Password;
+            string proxyPassword = _proxy.Password;
             try
             {
                 // OpenOrCreate does not truncate, so without this delete a shorter document would
@@ -101,6 +105,11 @@ namespace CloudUploaderBase
             catch
             {
                 return false;
+            }
+            finally
+            {
+                _account.Password = accountPassword;
+                _proxy.Password = proxyPassword;
             }
         }
 

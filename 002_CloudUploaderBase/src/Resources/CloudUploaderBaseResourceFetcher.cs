@@ -22,7 +22,7 @@ namespace CloudUploaderBase.Resources
 	        sCurrLang = sCurrLang.ToUpper();
 	        switch(sCurrLang)
 	        {
-				case "CS":							return CS_CS.ResourceManager;           			
+				case "CS":		case "CS-CZ":		return CS_CS.ResourceManager;           			
 				case "DE-DE":	case "DE-AT":
 				case "DE-LI":	case "DE-LU":		
 				case "DE-CH":						return DE_DE.ResourceManager;           			
@@ -41,12 +41,13 @@ namespace CloudUploaderBase.Resources
 				case "FR-CA":	case "FR-LU":
 				case "FR-CH":	case "FR-MC":	    return FR_FR.ResourceManager;           			
 				case "IT-IT":	case "IT-CH":		return IT_IT.ResourceManager;           			
-				case "JA":							return JA_JA.ResourceManager;           			
-				case "KO":							return KO_KO.ResourceManager;           			
+				case "JA":		case "JA-JP":		return JA_JA.ResourceManager;           			
+				case "KO":		case "KO-KR":		return KO_KO.ResourceManager;           			
 				case "NL-NL":	case "NL-BE":		return NL_NL.ResourceManager;           			
 				case "PT-BR":	case "PT-PT":		return PT_BR.ResourceManager;           			
-				case "RU":		case "RU-MO":		return RU_RU.ResourceManager;           			
-				case "TR":							return TR_TR.ResourceManager;           			
+				case "RU":		case "RU-RU":
+				case "RU-MO":						return RU_RU.ResourceManager;           			
+				case "TR":		case "TR-TR":		return TR_TR.ResourceManager;           			
 				case "ZH-CN":	case "ZH-SG":		return ZH_CN.ResourceManager;           			
 				case "ZH-TW":	case "ZH-HK":
 				case "ZH-MO":						return ZH_TW.ResourceManager;           			
