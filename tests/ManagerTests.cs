@@ -57,6 +57,8 @@ namespace Tests
             string encoded = security.EncodeString("s3cret");
             Assert.NotEqual("s3cret", encoded);
             Assert.Equal("s3cret", security.DecodeString(encoded));
+            // Each value gets its own IV, so the same value never encodes the same way twice.
+            Assert.NotEqual(encoded, security.EncodeString("s3cret"));
             Assert.Equal("", security.DecodeString("not-encoded"));
 
             ServiceManager.GetConfiguration().ProductKey = "ZZZZ-YYYY-XXXX-WWWW";
@@ -104,6 +106,16 @@ namespace Tests
         }
 
         [Fact]
+        public void AJobWhoseConnectorIsMissingEndsIdleAndFailed()
+        {
+            string appDir;
+            Entry entry = Host.Start(out appDir, dir => Host.WriteJob(dir, "J1", "NO-SUCH-CONNECTOR", new[] { "a.txt" }));
+            entry.StartJob("J1");
+            Host.WaitUntil(() => !entry.IsJobProcessing("J1"), 5);
+            Assert.Equal(JobResultCode.Failed, entry.GetJobResultCode("J1"));
+        }
+
+        [Fact]
         public void SetLanguageSwitchesTheDialogTexts()
         {
             string appDir;
@@ -122,6 +134,11 @@ namespace Tests
                 entry.SetLanguage("de-de");
                 entry.ShowUploaderDialog();
                 Assert.Equal("Fortschritt", ((MainForm)form).JobList.Columns[2].Text);
+                // Installed culture names come mixed-case and with the region.
+                ResourceBase.Language = "de-DE";
+                Assert.Equal("Fortschritt", CloudUploaderManager.Resources.CloudUploaderManagerResource.GetString("STR_CU_LV_PROC"));
+                ResourceBase.Language = "ja-JP";
+                Assert.Equal("進行状況", CloudUploaderManager.Resources.CloudUploaderManagerResource.GetString("STR_CU_LV_PROC"));
                 form.Close();
                 Assert.False(form.Visible);
                 Assert.False(form.IsDisposed);

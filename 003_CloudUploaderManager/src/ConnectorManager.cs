@@ -14,8 +14,8 @@ namespace CloudUploaderManager
         }
 
         /// <summary>
-        /// Loads every connector file directly inside one folder. Any failure ends the scan of that
-        /// folder silently, so files after a bad one are not loaded.
+        /// Loads every connector file directly inside one folder. A file that fails to load is
+        /// skipped silently, and the files after it are still loaded.
         /// </summary>
         public static void FindConnector(string folderPath)
         {
@@ -31,7 +31,13 @@ namespace CloudUploaderManager
                     // ".stc"; this exact, case-sensitive check keeps only ".stc" files.
                     if (fileInfo.Extension.Equals(".stc"))
                     {
-                        ConnectorManager.AddConnector(fileName);
+                        try
+                        {
+                            ConnectorManager.AddConnector(fileName);
+                        }
+                        catch
+                        {
+                        }
                     }
                 }
             }

@@ -101,6 +101,9 @@ namespace CloudUploaderManager
                 _mainForm.Show();
 
                 _mainForm.ShowInTaskbar = true;
+
+                // Hidden as CreateUploaderDialog leaves it, so the lines below restore it.
+                _mainForm.Hide();
             }
 
             if (!_mainForm.Visible)

@@ -129,11 +129,11 @@ namespace CloudUploaderManager
                         _jobResultCode = JobResultCode.Abort;
                         break;
                 }
-
-                // The status returns to Idle only after Result is set, so pollers that see Idle
-                // read the final result.
-                _jobStatusCode = JobStatusCode.Idle;
             }
+
+            // The status returns to Idle only after Result is set, so pollers that see Idle
+            // read the final result. A job without a connector goes back to Idle at once.
+            _jobStatusCode = JobStatusCode.Idle;
         }
 
         public void Start()

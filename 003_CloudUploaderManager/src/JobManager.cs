@@ -120,11 +120,11 @@ namespace CloudUploaderManager
             // exist under JobsDir.
             Job NewJob = new Job();
             NewJob.Create(Path.Combine(JobsDir, sJobId));
-            // The existence check and the add take the lock separately, so two threads adding the
-            // same ID can both pass the check.
-            if ( ! IsJobExist(sJobId) )
-                lock (_jmLock)
-                //лочим на время действия метода
+            // The existence check and the add happen under one lock, so two threads adding the
+            // same ID cannot both pass the check.
+            lock (_jmLock)
+            //лочим на время действия метода
+                if ( ! IsJobExist(sJobId) )
                 {
                     AllJobs.Add(NewJob);
                     // Observer is called inside the lock; a handler that calls back into
@@ -140,9 +140,9 @@ namespace CloudUploaderManager
         {
             Job NewJob = new Job();
             NewJob.Create(Path.Combine(JobsDir, sJobId));
-            if (!IsJobExist(sJobId))
-                lock (_jmLock)
-                //лочим на время действия метода
+            lock (_jmLock)
+            //лочим на время действия метода
+                if (!IsJobExist(sJobId))
                 {
                     AllJobs.Add(NewJob);
                     CloudUploaderBase.ServiceManager.GetJobObserver().OnNewJob(sJobId);

@@ -87,6 +87,8 @@ namespace CloudUploaderManager
 
             try
             {
+                // One writer at a time, since the writer field is shared by every thread.
+                lock (_objLock)
                 {
                     _streamWriter = File.AppendText(_strLogFilePath);
 

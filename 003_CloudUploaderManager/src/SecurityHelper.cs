@@ -66,6 +66,8 @@ namespace CloudUploaderManager
             {
                 byte[] bytes = Encoding.UTF8.GetBytes(str);
 
+                // A new IV for each value, so equal values do not give equal ciphertexts.
+                _cryptor.GenerateIV();
                 ICryptoTransform iE = _cryptor.CreateEncryptor();
 
                 byte [] temp = iE.TransformFinalBlock(bytes,0, bytes.Length);

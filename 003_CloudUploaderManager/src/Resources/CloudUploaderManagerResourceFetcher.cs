@@ -14,14 +14,14 @@ namespace CloudUploaderManager.Resources
             if (string.IsNullOrEmpty(lang))
                 lang = System.Globalization.CultureInfo.InstalledUICulture.Name;
 
-            // String switch matching is ordinal and case-sensitive, so a value reaches a language
-            // table only if its casing equals these upper-case keys exactly.
-            switch (lang)
+            // Upper-cased so that installed names such as "de-DE" match the upper-case keys.
+            switch (lang.ToUpperInvariant())
             {
                 // 捷克
                 case "CS":
-                    // Czech, Japanese, Korean, Russian and Turkish are keyed by language alone, so
-                    // a value that also carries a region falls to the default.
+                case "CS-CZ":
+                    // Czech, Japanese, Korean, Russian and Turkish are keyed by language alone and
+                    // by their usual full name.
                     return CS_CS.ResourceManager;
 
                 // 德
@@ -74,10 +74,12 @@ namespace CloudUploaderManager.Resources
 
                 // 日
                 case "JA":
+                case "JA-JP":
                     return JA_JA.ResourceManager;
 
                 // 朝鲜
                 case "KO":
+                case "KO-KR":
                     return KO_KO.ResourceManager;
 
                 // 荷兰
@@ -93,11 +95,13 @@ namespace CloudUploaderManager.Resources
 
                 // 俄
                 case "RU":
+                case "RU-RU":
                 case "RU-MO":    // 俄（摩尔多瓦）
                     return RU_RU.ResourceManager;
 
                 // 土耳其
                 case "TR":
+                case "TR-TR":
                     return TR_TR.ResourceManager;
 
                 // 中文（简体）
