@@ -95,6 +95,52 @@ namespace Tests
         }
 
         [Fact]
+        public void AFailedLogonInBrowseIsReportedFromTheDialogsThread()
+        {
+            bool reported = false;
+            int stage = 0;
+            DateTime deadline = DateTime.Now.AddSeconds(10);
+            // Makes a handle used off its form's thread throw, as Windows does.
+            Control.CheckForIllegalCrossThreadCalls = true;
+            try
+            {
+                Dialogs.WhileModal(() =>
+                {
+                    Form folders = Dialogs.Open("STR_BOXNET_FOLDER_TITLE");
+                    Form dialog = Dialogs.Open("STR_BOXNET_TITLE");
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && folders != null && f.Owner == folders);
+                    if (stage == 0 && dialog != null)
+                    {
+                        Dialogs.Find<TextBox>(dialog, "TXT_USERNAME").Text = "alice";
+                        Dialogs.Find<TextBox>(dialog, "TXT_PASSWORD").Text = "wrong";
+                        stage = 1;
+                        dialog.BeginInvoke(new MethodInvoker(Dialogs.Find<Button>(dialog, "STR_BOXNET_BROSWE").PerformClick));
+                    }
+                    else if (stage == 1 && (box != null || DateTime.Now > deadline))
+                    {
+                        reported = box != null;
+                        if (box != null) box.Close();
+                        stage = 2;
+                    }
+                    else if (stage == 2 && folders != null && (Dialogs.Find<Button>(folders, "STR_BOXNET_FOLDER_CANCEL").Enabled || DateTime.Now > deadline))
+                    {
+                        stage = 3;
+                        folders.BeginInvoke(new MethodInvoker(folders.Close));
+                    }
+                    else if (stage == 3 && folders == null && dialog != null)
+                    {
+                        dialog.BeginInvoke(new MethodInvoker(Dialogs.Find<Button>(dialog, "STR_BOXNET_CANCEL").PerformClick));
+                        return true;
+                    }
+                    return false;
+                });
+                Assert.False(Entry.ShowDestinationDialog(ConnectorId, "D2", IntPtr.Zero));
+            }
+            finally { Control.CheckForIllegalCrossThreadCalls = false; }
+            Assert.True(reported);
+        }
+
+        [Fact]
         public void WrongPasswordMissingFileAndOversizeEndFailed()
         {
             string settings = "<Settings><Id>" + ConnectorId + "</Id><Account><User>alice</User><Password>" + Encoded("wrong")

@@ -67,6 +67,7 @@ namespace BoxNetConnector
             dialog.JobID = jobId;
             dialog.SettingFilePath = Path.Combine(Path.Combine(ServiceManager.GetConfiguration().JobsDir, jobId), "settings.xml");
             dialog.ShowDialog();
+            dialog.Dispose();
             return false;
         }
 
@@ -95,7 +96,9 @@ namespace BoxNetConnector
             dialog.DestinationID = settingId;
             dialog.SettingFilePath = Path.Combine(dir, "settings.xml");
             dialog.DestinationFilePath = Path.Combine(dir, "destination.info");
-            return DialogResult.OK == dialog.ShowDialog(ServiceManager.GetConfiguration().ParentWnd);
+            bool saved = DialogResult.OK == dialog.ShowDialog(ServiceManager.GetConfiguration().ParentWnd);
+            dialog.Dispose();
+            return saved;
         }
 
         /// <summary>

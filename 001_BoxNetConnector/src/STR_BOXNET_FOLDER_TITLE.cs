@@ -84,7 +84,8 @@ namespace BoxNetConnector
                 if (args.Result == ConnectorResultCode.Failed)
                 {
                     ShowStatus("Failed to log on to Box");
-                    MessageBox.Show(this, BoxNetResource.GetString("STR_BOXNET_FOLDER_ERR1"), CloudUploaderBaseResource.GetString("ErrorTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    // Raised on the worker thread, so the message box is shown on the form's thread.
+                    Invoke((MethodInvoker)delegate { MessageBox.Show(this, BoxNetResource.GetString("STR_BOXNET_FOLDER_ERR1"), CloudUploaderBaseResource.GetString("ErrorTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error); });
                     // After a logon failure, Cancel is the only way out because OK is never
                     // enabled.
                     EnableCancelButton();
@@ -104,7 +105,7 @@ namespace BoxNetConnector
                 if (args.Result == ConnectorResultCode.Failed)
                 {
                     ShowStatus(args.Description);
-                    MessageBox.Show(this, BoxNetResource.GetString("STR_BOXNET_FOLDER_ERR2"), CloudUploaderBaseResource.GetString("ErrorTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Invoke((MethodInvoker)delegate { MessageBox.Show(this, BoxNetResource.GetString("STR_BOXNET_FOLDER_ERR2"), CloudUploaderBaseResource.GetString("ErrorTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error); });
                 }
                 else
                 {
@@ -182,9 +183,10 @@ namespace BoxNetConnector
                 ShowTreeNodeHandler d = new ShowTreeNodeHandler(ShowApplicationDirectory);
                 this.CollectionView.Invoke(d, new object[] { tree });
             }
-            else
+            else if (!DrawRootNode(tree))
             {
-                DrawRootNode(tree);
+                // Folder data that cannot be drawn is reported as a failed retrieval.
+                MessageBox.Show(this, BoxNetResource.GetString("STR_BOXNET_FOLDER_ERR2"), CloudUploaderBaseResource.GetString("ErrorTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

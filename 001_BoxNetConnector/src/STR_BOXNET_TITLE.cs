@@ -87,6 +87,7 @@ namespace BoxNetConnector
             ProxyForm frmProxy = new ProxyForm();
             frmProxy.Setting = (BoxNetSetting)_Settings;
             frmProxy.ShowDialog();
+            frmProxy.Dispose();
         }
 
         private void BTN_FOLDER_Click(object sender, EventArgs e)
@@ -105,6 +106,7 @@ namespace BoxNetConnector
                     ((BoxNetSetting)_Settings).UploadID = uploadid;
                 }
             }
+            frmFolder.Dispose();
         }
 
         private void BTN_OK_Click(object sender, EventArgs e)
