@@ -1,6 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using CloudUploaderBase;
 using CloudUploaderManager;
@@ -105,6 +109,53 @@ namespace Tests
             string xml = File.ReadAllText(Path.Combine(AppDir, "destinations", "N1", "settings.xml"));
             Assert.Contains("<Directory>Work</Directory>", xml);
             Assert.DoesNotContain("secret", xml);
+        }
+    }
+
+    public class EvernoteSignInRequestTests
+    {
+        static void Serve(HttpListener listener)
+        {
+            HttpListenerContext first = listener.GetContext();
+            first.Response.StatusCode = 302;
+            first.Response.Headers["Location"] = "/next";
+            first.Response.Headers["Set-Cookie"] = "auth=abc; Path=/oauth";
+            first.Response.Close();
+            HttpListenerContext second = listener.GetContext();
+            byte[] body = Encoding.UTF8.GetBytes(second.Request.Url.AbsolutePath + " " + second.Request.Headers["Cookie"]);
+            second.Response.OutputStream.Write(body, 0, body.Length);
+            second.Response.Close();
+        }
+
+        /// <summary>
+        /// The sign-in's request follows a 302 whose Location is relative and sends on the auth
+        /// cookie it set, untouched by the cookie's Path attribute.
+        /// </summary>
+        [Fact]
+        public void ARelativeRedirectIsFollowedWithTheAuthCookie()
+        {
+            string url = "http://127.0.0.1:" + Repo.FreePort() + "/";
+            HttpListener listener = new HttpListener();
+            listener.Prefixes.Add(url);
+            listener.Start();
+            try
+            {
+                ThreadPool.QueueUserWorkItem(_ =>
+                {
+                    // Ends when the listener stops, should the request never come back.
+                    try { Serve(listener); }
+                    catch (HttpListenerException) { }
+                });
+                // Loaded apart from the plug-in's own copy, which reads const.ini beside itself.
+                Assembly oauth = Assembly.Load(File.ReadAllBytes(Path.Combine(Repo.Root, "bin", "plugins", "Evernote", "EvernoteOAuth.dll")));
+                Type type = oauth.GetType("EvernoteOAuth.HttpStaff.EOHttpWebRequest");
+                object request = Activator.CreateInstance(type, url + "start");
+                type.GetProperty("AllowAutoRedirect").SetValue(request, true);
+                using (IDisposable response = (IDisposable)type.GetMethod("GetResponse").Invoke(request, null))
+                using (StreamReader reader = new StreamReader((Stream)response.GetType().GetMethod("GetResponseStream").Invoke(response, null)))
+                    Assert.Equal("/next auth=abc", reader.ReadToEnd());
+            }
+            finally { listener.Stop(); }
         }
     }
 }

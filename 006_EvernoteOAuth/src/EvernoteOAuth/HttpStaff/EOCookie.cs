@@ -72,7 +72,9 @@ namespace EvernoteOAuth.HttpStaff
                     string[] cookies = cookie.Split(',');
                     foreach (string c in cookies)
                     {
-                        if (c.ToUpper().Contains("AUTH"))
+                        // Only the auth cookie itself, not a part such as "Path=/oauth" that merely
+                        // contains the letters.
+                        if (c.Trim().ToUpper().StartsWith("AUTH="))
                         {
                             // Keeps everything after "AUTH=", so an '=' inside the value survives.
                             auth = c.Substring(c.ToUpper().IndexOf("AUTH=") + 5);

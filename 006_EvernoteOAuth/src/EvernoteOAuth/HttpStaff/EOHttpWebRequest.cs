@@ -57,9 +57,8 @@ namespace EvernoteOAuth.HttpStaff
                         // Unlike the final response, a 302's cookies go into this request's own
                         // store, so the next hop sends them.
                         _cookie.UpdateCookie(response);
-                        // Location is used as given and must be an absolute URL, or
-                        // WebRequest.Create throws.
-                        HttpWebRequest newRequest = WebRequest.Create(response.Headers["Location"]) as HttpWebRequest;
+                        // A relative Location is taken against the address that answered.
+                        HttpWebRequest newRequest = WebRequest.Create(new Uri(response.ResponseUri, response.Headers["Location"])) as HttpWebRequest;
                         // Frees the connection, or a few redirects use up the connection limit.
                         response.Close();
 
@@ -106,7 +105,8 @@ namespace EvernoteOAuth.HttpStaff
                     else
                     {
                         // Any status other than 200 or 302, such as 301 or 303, ends the call with
-                        // a WebException instead of being followed.
+                        // a WebException instead of being followed, its connection freed first.
+                        response.Close();
                         throw new WebException();
                     }
                 }
