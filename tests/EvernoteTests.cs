@@ -63,6 +63,19 @@ namespace Tests
         }
 
         [Fact]
+        public void TheConnectorTextsFollowTheUsualRussianCultureName()
+        {
+            string old = ResourceBase.Language;
+            try
+            {
+                Entry.SetLanguage("ru-RU");
+                ConnectorManager.FindConnectors(Path.Combine(AppDir, "plugins"));
+                Assert.Equal("Загружает файлы в виде заметок в блокнот Evernote.", Entry.GetConnectorTypes().Single(t => t.ID == ConnectorId).Description);
+            }
+            finally { ResourceBase.Language = old; }
+        }
+
+        [Fact]
         public void DestinationDialogRefusesEmptyCredentialsAndBrowsesTheNotebooks()
         {
             bool refused = false;

@@ -104,6 +104,7 @@ namespace EvernoteConnector
             dialog.SettingFilePath = System.IO.Path.Combine(System.IO.Path.Combine(ServiceManager.GetConfiguration().JobsDir, jobId), "settings.xml");
             // The dialog result is ignored here. Job settings are written by the form itself.
             dialog.ShowDialog();
+            dialog.Dispose();
 
             //no need to save data structure
             return false;
@@ -144,7 +145,9 @@ namespace EvernoteConnector
             dialog.SettingFilePath = System.IO.Path.Combine(System.IO.Path.Combine(ServiceManager.GetConfiguration().DestinationDir, settingId), "settings.xml");
             dialog.DestinationFilePath = System.IO.Path.Combine(System.IO.Path.Combine(ServiceManager.GetConfiguration().DestinationDir, settingId), "destination.info");
             // Returns true only when the dialog closes with OK.
-            return (System.Windows.Forms.DialogResult.OK == dialog.ShowDialog(ServiceManager.GetConfiguration().ParentWnd));
+            bool saved = (System.Windows.Forms.DialogResult.OK == dialog.ShowDialog(ServiceManager.GetConfiguration().ParentWnd));
+            dialog.Dispose();
+            return saved;
         }
 
         //------------------------------------------------------------------

@@ -237,9 +237,10 @@ namespace EvernoteConnector
             this._onEndLog = (object s, ConnectorResult args) => {
                 // A failed logon only re-enables Cancel; OK stays disabled.
                 if (args.Result == ConnectorResultCode.Failed) {
-                    MessageBox.Show(this, EvernoteResource.GetString("STR_EVERNOTE_FOLDER_ERR1"),
+                    // Raised on the worker thread, so the message box is shown on the form's thread.
+                    Invoke((MethodInvoker)delegate { MessageBox.Show(this, EvernoteResource.GetString("STR_EVERNOTE_FOLDER_ERR1"),
                         CloudUploaderBase.Resources.CloudUploaderBaseResource.GetString("ErrorTitle"),
-                        MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBoxButtons.OK, MessageBoxIcon.Error); });
                     this.EnableCancelButton();
                 }
             };
@@ -248,9 +249,9 @@ namespace EvernoteConnector
             };
             this._onEndRetainDirectory = (object s, ConnectorResult args) => {
                 if (args.Result == ConnectorResultCode.Failed) {
-                    MessageBox.Show(this, EvernoteResource.GetString("STR_EVERNOTE_FOLDER_ERR2"),
+                    Invoke((MethodInvoker)delegate { MessageBox.Show(this, EvernoteResource.GetString("STR_EVERNOTE_FOLDER_ERR2"),
                         CloudUploaderBase.Resources.CloudUploaderBaseResource.GetString("ErrorTitle"),
-                        MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBoxButtons.OK, MessageBoxIcon.Error); });
                 } else {
                     ShowApplicationDirectory();
                     EnableOKButton();

@@ -275,6 +275,7 @@ namespace EvernoteConnector
             // This cast relies on the constructor having assigned an EvernoteSetting.
             proxyForm.Setting = (EvernoteSetting)_Settings;
             proxyForm.ShowDialog();
+            proxyForm.Dispose();
         }
 
         private void BTN_FOLDER_Click(object sender, EventArgs e)
@@ -289,6 +290,7 @@ namespace EvernoteConnector
                 TXT_COLLECTION.Text = fileFolderForm.CurrentSelectedFolder;
                 _Settings.Directory = TXT_COLLECTION.Text;
             }
+            fileFolderForm.Dispose();
         }
 
         private void BTN_OK_Click(object sender, EventArgs e)

@@ -20,12 +20,12 @@ namespace EvernoteConnector.Resources
                 language = System.Globalization.CultureInfo.InstalledUICulture.Name.ToUpperInvariant();
             }
 
-            // Most keys are full culture names, but CS, JA, KO, TR and the first RU label are bare
-            // language codes. A bare code matches only when the value is exactly that code, so
-            // "JA-JP" falls to the default.
+            // Most keys are full culture names. CS, JA, KO, RU and TR also have a bare language
+            // code, matched only when the value is exactly that code.
             switch (language)
             {
                 case "CS"://Czech
+                case "CS-CZ":
                     {       //请将对应语言关键词替换，每种语言不重复，前缀命名＋语言编号，对应的*.resx文件也要重命名
                         return EvernoteConnector.Resources.CS_CS.ResourceManager; //生成的关键词类名为文件名,并更改命名空间为当前控件库的namespace
                     }
@@ -78,10 +78,12 @@ namespace EvernoteConnector.Resources
                         return EvernoteConnector.Resources.IT_IT.ResourceManager;
                     }
                 case "JA":
+                case "JA-JP":
                     {
                         return EvernoteConnector.Resources.JA_JA.ResourceManager;
                     }
                 case "KO":
+                case "KO-KR":
                     {
                         return EvernoteConnector.Resources.KO_KO.ResourceManager;
                     }
@@ -97,11 +99,13 @@ namespace EvernoteConnector.Resources
                         return EvernoteConnector.Resources.PT_BR.ResourceManager;
                     }
                 case "RU":
+                case "RU-RU":
                 case "RU-MO":
                     {
                         return EvernoteConnector.Resources.RU_RU.ResourceManager;
                     }
                 case "TR":
+                case "TR-TR":
                     {
                         return EvernoteConnector.Resources.TR_TR.ResourceManager;
                     }
