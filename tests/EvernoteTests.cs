@@ -123,10 +123,7 @@ namespace Tests
             Assert.Contains("<Directory>Work</Directory>", xml);
             Assert.DoesNotContain("secret", xml);
         }
-    }
 
-    public class EvernoteSignInRequestTests
-    {
         static void Serve(HttpListener listener)
         {
             HttpListenerContext first = listener.GetContext();
@@ -159,8 +156,7 @@ namespace Tests
                     try { Serve(listener); }
                     catch (HttpListenerException) { }
                 });
-                // Loaded apart from the plug-in's own copy, which reads const.ini beside itself.
-                Assembly oauth = Assembly.Load(File.ReadAllBytes(Path.Combine(Repo.Root, "bin", "plugins", "Evernote", "EvernoteOAuth.dll")));
+                Assembly oauth = Assembly.LoadFrom(Path.Combine(AppDir, "plugins", "Evernote", "EvernoteOAuth.dll"));
                 Type type = oauth.GetType("EvernoteOAuth.HttpStaff.EOHttpWebRequest");
                 object request = Activator.CreateInstance(type, url + "start");
                 type.GetProperty("AllowAutoRedirect").SetValue(request, true);
