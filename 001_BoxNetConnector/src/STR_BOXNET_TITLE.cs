@@ -45,7 +45,7 @@ namespace BoxNetConnector
         {
             // Basic settings
             _Settings.Account.User = TXT_USERNAME.Text.Trim();
-            _Settings.Account.Password = TXT_PASSWORD.Text.Trim();
+            _Settings.Account.Password = TXT_PASSWORD.Text;
 
             _Settings.Directory = TXT_COLLECTION.Text.Trim();
         }

@@ -31,11 +31,11 @@ namespace CloudUploaderBase
 		private void UI2Settings()
 		{
             // The manual fields are saved even when another type is chosen, so they reappear next
-            // time. Every value is trimmed, the password included.
+            // time. Every value but the password is trimmed.
             Setting.Proxy.Server = this.TXT_PROXYSERVER.Text.Trim();
             Setting.Proxy.Port = this.TXT_PROXYPORT.Text.Trim();
             Setting.Proxy.User = this.TXT_PROXYUSERNAME.Text.Trim();
-            Setting.Proxy.Password = this.TXT_PROXYPASSWORD.Text.Trim();
+            Setting.Proxy.Password = this.TXT_PROXYPASSWORD.Text;
             Setting.Proxy.Type = _proxyType;
 		}
 

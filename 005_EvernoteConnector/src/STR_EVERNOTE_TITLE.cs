@@ -227,7 +227,7 @@ namespace EvernoteConnector
         protected override void UI2Settings()
         {
             _Settings.Account.User = TXT_USERNAME.Text.Trim();
-            _Settings.Account.Password = TXT_PASSWORD.Text.Trim();
+            _Settings.Account.Password = TXT_PASSWORD.Text;
             _Settings.Directory = TXT_COLLECTION.Text.Trim();
         }
 

@@ -40,7 +40,8 @@ namespace WebDavConnector
                 if (args.Result == ConnectorResultCode.Failed)
                 {
                     ShowStatus("Failed to log on");
-                    MessageBox.Show(this, WebDavResource.GetString("STR_WEBDAV_FOLDER_ERR1"), CloudUploaderBaseResource.GetString("ErrorTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    // Raised on the worker thread, so the message box is shown on the form's thread.
+                    Invoke((MethodInvoker)delegate { MessageBox.Show(this, WebDavResource.GetString("STR_WEBDAV_FOLDER_ERR1"), CloudUploaderBaseResource.GetString("ErrorTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error); });
                     EnableCancelButton();
                     return;
                 }
@@ -55,7 +56,7 @@ namespace WebDavConnector
                 if (args.Result == ConnectorResultCode.Failed)
                 {
                     ShowStatus("Failed to retain Folders");
-                    MessageBox.Show(this, WebDavResource.GetString("STR_WEBDAV_FOLDER_ERR2"), CloudUploaderBaseResource.GetString("ErrorTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Invoke((MethodInvoker)delegate { MessageBox.Show(this, WebDavResource.GetString("STR_WEBDAV_FOLDER_ERR2"), CloudUploaderBaseResource.GetString("ErrorTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error); });
                 }
                 else
                 {

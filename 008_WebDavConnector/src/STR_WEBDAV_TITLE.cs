@@ -25,8 +25,8 @@ namespace WebDavConnector
         protected override void UI2Settings()
         {
             _Settings.Account.User  = TXT_USERNAME.Text.Trim();
-            // Leading and trailing spaces in the password are dropped too.
-            _Settings.Account.Password  = TXT_PASSWORD.Text.Trim();
+            // The password is kept as typed, since spaces may belong to it.
+            _Settings.Account.Password  = TXT_PASSWORD.Text;
             _Settings.Directory             = TXT_COLLECTION.Text.Trim();
             ((WebDavSetting )_Settings).Server = TXT_SERVER.Text.Trim();
         }
@@ -66,6 +66,7 @@ namespace WebDavConnector
             ProxyForm formProxy  = new ProxyForm();
             formProxy.Setting    = ( WebDavSetting ) _Settings;
             formProxy.ShowDialog();
+            formProxy.Dispose();
         }
 
         // Browse For Folder
@@ -91,6 +92,7 @@ namespace WebDavConnector
                 // Keeps _Settings in step with the box without another full UI2Settings.
                 _Settings.Directory = TXT_COLLECTION.Text;
             }
+            dlgFolder.Dispose();
         }
 
         private void BTN_OK_Click(object sender, EventArgs e)

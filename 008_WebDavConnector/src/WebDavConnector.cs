@@ -169,6 +169,7 @@ namespace WebDavConnector
             // Job settings live under JobsDir/<jobId>/settings.xml, the same path StartJob reads.
             dialog.SettingFilePath = Path.Combine(Path.Combine(ServiceManager.GetConfiguration().JobsDir, jobId), "settings.xml");
             dialog.ShowDialog();
+            dialog.Dispose();
             
             // Returns false whatever the dialog result, unlike ShowSettingDialog, which reports
             // OK.
@@ -204,7 +205,9 @@ namespace WebDavConnector
             dialog.SettingFilePath = Path.Combine(Path.Combine(ServiceManager.GetConfiguration().DestinationDir, settingId), "settings.xml");
             // Destination files live under DestinationDir/<settingId>, separate from job folders.
             dialog.DestinationFilePath = Path.Combine(Path.Combine(ServiceManager.GetConfiguration().DestinationDir, settingId), "destination.info");
-            return DialogResult.OK == dialog.ShowDialog(ServiceManager.GetConfiguration().ParentWnd);
+            bool saved = DialogResult.OK == dialog.ShowDialog(ServiceManager.GetConfiguration().ParentWnd);
+            dialog.Dispose();
+            return saved;
         }
 
         public IConnector Clone()
@@ -215,6 +218,7 @@ namespace WebDavConnector
             clone.Id = Id;
             clone.Name = Name;
             clone.Description = Description;
+            clone.Generic = Generic;
             // A new Icon is built from the original so the clone does not share the same Icon
             // instance; this throws if Icon is null, as it is before Initialize.
             clone.Icon = new Icon(Icon, Icon.Width, Icon.Height);
