@@ -21,19 +21,19 @@ namespace BoxNetConnector.Resources
             string table;
             switch (language.ToUpperInvariant())
             {
-                case "CS": table = "CS_CS"; break;
+                case "CS": case "CS-CZ": table = "CS_CS"; break;
                 case "DE-DE": case "DE-AT": case "DE-LI": case "DE-LU": case "DE-CH": table = "DE_DE"; break;
                 case "ES-ES": case "ES-AR": case "ES-BO": case "ES-CL": case "ES-CO": case "ES-CR": case "ES-DO":
                 case "ES-EC": case "ES-GT": case "ES-HN": case "ES-MX": case "ES-NI": case "ES-PA": case "ES-PE":
                 case "ES-PR": case "ES-PY": case "ES-SV": case "ES-UY": case "ES-VE": table = "ES_ES"; break;
                 case "FR-FR": case "FR-BE": case "FR-CA": case "FR-LU": case "FR-CH": case "FR-MC": table = "FR_FR"; break;
                 case "IT-IT": case "IT-CH": table = "IT_IT"; break;
-                case "JA": table = "JA_JA"; break;
-                case "KO": table = "KO_KO"; break;
+                case "JA": case "JA-JP": table = "JA_JA"; break;
+                case "KO": case "KO-KR": table = "KO_KO"; break;
                 case "NL-NL": case "NL-BE": table = "NL_NL"; break;
                 case "PT-BR": case "PT-PT": table = "PT_BR"; break;
-                case "RU": case "RU-MO": table = "RU_RU"; break;
-                case "TR": table = "TR_TR"; break;
+                case "RU": case "RU-RU": case "RU-MO": table = "RU_RU"; break;
+                case "TR": case "TR-TR": table = "TR_TR"; break;
                 case "ZH-CN": case "ZH-SG": table = "ZH_CN"; break;
                 case "ZH-TW": case "ZH-HK": case "ZH-MO": table = "ZH_TW"; break;
                 default: table = "EN_US"; break;

@@ -17,11 +17,12 @@ namespace WebDavConnector.Resources {
             // no case and so falls through to English.
             if (string.IsNullOrEmpty(lang)) { lang = CultureInfo.InstalledUICulture.Name; }
             // Matching is case-insensitive, so "pt-br" and "PT-BR" both select Portuguese. Only
-            // exact names match, with no prefix fallback. For example, "tr-TR" does not match "TR"
-            // and gets English, and "ja-JP" does not match "JA" and gets English too.
+            // exact names match, with no prefix fallback; a language keyed by its bare code, such
+            // as "JA", also has its usual full name, such as "ja-JP".
             switch (lang.ToUpperInvariant())
             {
                 case "CS":
+                case "CS-CZ":
                     retResource = CS_CS.ResourceManager;                    
                     break;
                 case "DE-DE":
@@ -68,9 +69,11 @@ namespace WebDavConnector.Resources {
                     retResource = IT_IT.ResourceManager;
                     break;
                 case "JA":
+                case "JA-JP":
                     retResource = JA_JA.ResourceManager;
                     break;
                 case "KO":
+                case "KO-KR":
                     retResource = KO_KO.ResourceManager;
                     break;
                 case "NL-NL":
@@ -83,10 +86,12 @@ namespace WebDavConnector.Resources {
                     retResource = PT_BR.ResourceManager;
                     break;
                 case "RU":
+                case "RU-RU":
                 case "RU-MO":
                     retResource = RU_RU.ResourceManager;
                     break;
                 case "TR":
+                case "TR-TR":
                     retResource = TR_TR.ResourceManager;
                     break;
                 case "ZH-CN":
