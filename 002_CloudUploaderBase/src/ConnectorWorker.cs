@@ -38,9 +38,9 @@ namespace CloudUploaderBase
         public ConnectorWorker()
         {
         }
-        public ConnectorWorker(IConnectorOperation _operation)
+        public ConnectorWorker(IConnectorOperation operation)
         {
-            Operation = _operation;
+            Operation = operation;
         }
 
         /// <summary>

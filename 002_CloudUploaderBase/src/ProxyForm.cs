@@ -80,16 +80,16 @@ namespace CloudUploaderBase
 		/// <summary>
 		/// Passing true enables the manual-proxy labels and boxes, and false greys them out.
 		/// </summary>
-		private void EnableManulProxy(bool bDisable)
+		private void EnableManulProxy(bool bEnable)
 		{
-			this.LBL_PROXYSERVER.Enabled = bDisable;
-			this.TXT_PROXYSERVER.Enabled = bDisable;
-			this.LBL_PROXYPORT.Enabled = bDisable;
-			this.TXT_PROXYPORT.Enabled = bDisable;
-			this.LBL_PROXYUSRNAME.Enabled = bDisable;
-			this.TXT_PROXYUSERNAME.Enabled = bDisable;
-			this.LBL_PROXYPASSWORD.Enabled = bDisable;
-			this.TXT_PROXYPASSWORD.Enabled = bDisable;
+			this.LBL_PROXYSERVER.Enabled = bEnable;
+			this.TXT_PROXYSERVER.Enabled = bEnable;
+			this.LBL_PROXYPORT.Enabled = bEnable;
+			this.TXT_PROXYPORT.Enabled = bEnable;
+			this.LBL_PROXYUSRNAME.Enabled = bEnable;
+			this.TXT_PROXYUSERNAME.Enabled = bEnable;
+			this.LBL_PROXYPASSWORD.Enabled = bEnable;
+			this.TXT_PROXYPASSWORD.Enabled = bEnable;
 		}
 
 		private void RBTN_NOPROXY_CheckedChanged(object sender, EventArgs e)
