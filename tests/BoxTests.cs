@@ -54,8 +54,9 @@ namespace Tests
                     stage = 2;
                     folders.BeginInvoke(new MethodInvoker(Dialogs.Find<Button>(folders, "STR_BOXNET_FOLDER_OK").PerformClick));
                 }
-                else if (stage == 2 && folders == null && dialog != null)
+                else if (stage == 2 && folders == null && dialog != null && Dialogs.Find<TextBox>(dialog, "TXT_COLLECTION").Text != "")
                 {
+                    // Read once the Browse handler has filled the box after the folder dialog closed.
                     chosen = Dialogs.Find<TextBox>(dialog, "TXT_COLLECTION").Text;
                     dialog.BeginInvoke(new MethodInvoker(Dialogs.Find<Button>(dialog, "STR_BOXNET_OK").PerformClick));
                     return true;

@@ -109,7 +109,7 @@ namespace Tests
                     stage = 3;
                     folders.BeginInvoke(new MethodInvoker(Dialogs.Find<Button>(folders, "STR_EVERNOTE_FOLDER_OK").PerformClick));
                 }
-                else if (stage == 3 && folders == null)
+                else if (stage == 3 && folders == null && Dialogs.Find<TextBox>(dialog, "TXT_COLLECTION").Text != "")
                 {
                     dialog.BeginInvoke(new MethodInvoker(Dialogs.Find<Button>(dialog, "STR_EVERNOTE_OK").PerformClick));
                     return true;
