@@ -179,11 +179,11 @@ namespace EvernoteOAuth
             try
             {
                 //Get Request
-                HttpWebRequest getTempTokenRequest = (HttpWebRequest)WebRequest.Create(EvernoteOAuthConstants.RequestUrl);
-                getTempTokenRequest.Method = "POST";
-                getTempTokenRequest.KeepAlive = false;
+                HttpWebRequest getTokenRequest = (HttpWebRequest)WebRequest.Create(EvernoteOAuthConstants.RequestUrl);
+                getTokenRequest.Method = "POST";
+                getTokenRequest.KeepAlive = false;
                 // The POST has no body; Mono sends no Content-Length for it unless told.
-                getTempTokenRequest.ContentLength = 0;
+                getTokenRequest.ContentLength = 0;
 
                 //Set Authorization Header
                 StringBuilder sb = new StringBuilder();
@@ -202,10 +202,10 @@ namespace EvernoteOAuth
                 sb.AppendFormat("{0}=\"{1}\",", EvernoteOAuthConstants.TimeStampName, GetTimeStamp());
                 sb.AppendFormat("{0}=\"{1}\"", EvernoteOAuthConstants.NonceName, GetNonce());
 
-                getTempTokenRequest.Headers[HttpRequestHeader.Authorization] = sb.ToString();
+                getTokenRequest.Headers[HttpRequestHeader.Authorization] = sb.ToString();
 
                 //Get Response
-                using (HttpWebResponse response = (HttpWebResponse)getTempTokenRequest.GetResponse())
+                using (HttpWebResponse response = (HttpWebResponse)getTokenRequest.GetResponse())
                 {
                     if (response.StatusCode.Equals(HttpStatusCode.OK))
                     {
