@@ -1,9 +1,9 @@
-// Stand-in for the rest of the generated EDAM note-store code that NoteStore.cs (004) builds on:
-// the client's constructor and fields, listNotebooks, createNotebook and listNoteVersions, the
-// args/result structs of every call, and the types they name, with only the fields that the
-// connector or the service stand-in reads or sets. Structs are written and read with Thrift's
-// binary encoding by StructIO, each public field numbered in declaration order (results: 0 for
-// the success value, then the exceptions).
+// Stand-in for the rest of the generated EDAM note-store code that NoteStore.cs (in
+// Evernote.EDAM/NoteStore) builds on: the client's constructor and fields, listNotebooks,
+// createNotebook and listNoteVersions, the args/result structs of every call, and the types they
+// name, with only the fields that the connector or the service stand-in reads or sets. Structs
+// are written and read with Thrift's binary encoding by StructIO, each public field numbered in
+// declaration order (results: 0 for the success value, then the exceptions).
 using System;
 using System.Collections;
 using System.Collections.Generic;
