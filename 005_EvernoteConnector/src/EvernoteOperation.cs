@@ -115,11 +115,11 @@ namespace EvernoteConnector
                 directory.Name = "Notebooks";
                 foreach (string str in notebooks)
                 {
-                    ApplicationDirectory hiddenDirectory = new ApplicationDirectory();
-                    hiddenDirectory.Name = str;
-                    hiddenDirectory.SubDirectories.Clear();
+                    ApplicationDirectory notebookDirectory = new ApplicationDirectory();
+                    notebookDirectory.Name = str;
+                    notebookDirectory.SubDirectories.Clear();
 
-                    directory.SubDirectories.Add(hiddenDirectory);
+                    directory.SubDirectories.Add(notebookDirectory);
                 }
 
                 result.Result = ConnectorResultCode.Success;
