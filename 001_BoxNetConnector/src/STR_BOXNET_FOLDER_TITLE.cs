@@ -209,7 +209,7 @@ namespace BoxNetConnector
                 // exactly one node, such as a declaration, ahead of the root. With fewer than two
                 // nodes the indexer gives null, nothing is drawn, and the method still returns
                 // true.
-                XmlNode root = xmldoc.ChildNodes[1] as XmlNode;
+                XmlNode root = xmldoc.ChildNodes[1];
                 if (root != null)
                 {
                     BoxNetFolder tempFolder = new BoxNetFolder();

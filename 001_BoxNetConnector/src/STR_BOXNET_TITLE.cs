@@ -85,7 +85,7 @@ namespace BoxNetConnector
         {
             UI2Settings();
             ProxyForm frmProxy = new ProxyForm();
-            frmProxy.Setting = (BoxNetSetting)_Settings;
+            frmProxy.Setting = _Settings;
             frmProxy.ShowDialog();
             frmProxy.Dispose();
         }
@@ -98,11 +98,11 @@ namespace BoxNetConnector
             frmFolder.Setting = (BoxNetSetting)_Settings;
             if (System.Windows.Forms.DialogResult.OK == frmFolder.ShowDialog())
             {
-                string statusStr = "";
+                string folderPath = "";
                 String uploadid = "";
-                if (frmFolder.GetSelectFolder(ref statusStr, ref uploadid))
+                if (frmFolder.GetSelectFolder(ref folderPath, ref uploadid))
                 {
-                    TXT_COLLECTION.Text = statusStr;
+                    TXT_COLLECTION.Text = folderPath;
                     ((BoxNetSetting)_Settings).UploadID = uploadid;
                 }
             }
