@@ -272,8 +272,7 @@ namespace EvernoteConnector
             // that same settings object.
             UI2Settings();
             ProxyForm proxyForm = new ProxyForm();
-            // This cast relies on the constructor having assigned an EvernoteSetting.
-            proxyForm.Setting = (EvernoteSetting)_Settings;
+            proxyForm.Setting = _Settings;
             proxyForm.ShowDialog();
             proxyForm.Dispose();
         }
