@@ -64,7 +64,7 @@ namespace WebDavConnector
         {
             UI2Settings();
             ProxyForm formProxy  = new ProxyForm();
-            formProxy.Setting    = ( WebDavSetting ) _Settings;
+            formProxy.Setting    = _Settings;
             formProxy.ShowDialog();
             formProxy.Dispose();
         }
