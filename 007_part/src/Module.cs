@@ -8,65 +8,65 @@ internal partial class Module
 	{
 		// The message text is read from byte 12 of the logic_error object. This depends on that
 		// type's native layout, so the offset must change if the layout does.
-		return oo((std.q*)((nint)error + 12));
+		return GetStdStringChars((std.q*)((nint)error + 12));
 	}
 
 	public unsafe static void SiteDataInterfaceDestruct(CISPSiteData* siteData)
 	{
 		// Each wrapper keeps one string member at byte 4. Destroying the wrapper means releasing
 		// that string, and the member must not be touched afterwards.
-		oq((ATL.e*)((nint)siteData + 4));
+		StringDestruct((ATL.e*)((nint)siteData + 4));
 	}
 
 	public unsafe static CISPSiteData* SiteDataInterfaceAssign(CISPSiteData* target, CISPSiteData* source)
 	{
 		// Assignment copies only the string at byte 4, through the same string-assign helper the
 		// element copies use. It returns target so assignments can be chained.
-		os((ATL.e*)((nint)target + 4), (ATL.e*)((nint)source + 4));
+		StringAssign((ATL.e*)((nint)target + 4), (ATL.e*)((nint)source + 4));
 		return target;
 	}
 
 	public unsafe static void WebsInterfaceDestruct(CISPWebs* webs)
 	{
-		oq((ATL.e*)((nint)webs + 4));
+		StringDestruct((ATL.e*)((nint)webs + 4));
 	}
 
 	public unsafe static CISPWebs* WebsInterfaceAssign(CISPWebs* target, CISPWebs* source)
 	{
-		os((ATL.e*)((nint)target + 4), (ATL.e*)((nint)source + 4));
+		StringAssign((ATL.e*)((nint)target + 4), (ATL.e*)((nint)source + 4));
 		return target;
 	}
 
 	public unsafe static void PermissionsInterfaceDestruct(CISPPermissions* permissions)
 	{
-		oq((ATL.e*)((nint)permissions + 4));
+		StringDestruct((ATL.e*)((nint)permissions + 4));
 	}
 
 	public unsafe static CISPPermissions* PermissionsInterfaceAssign(CISPPermissions* target, CISPPermissions* source)
 	{
-		os((ATL.e*)((nint)target + 4), (ATL.e*)((nint)source + 4));
+		StringAssign((ATL.e*)((nint)target + 4), (ATL.e*)((nint)source + 4));
 		return target;
 	}
 
 	public unsafe static void UserGroupInterfaceDestruct(CISPUserGroup* userGroup)
 	{
-		oq((ATL.e*)((nint)userGroup + 4));
+		StringDestruct((ATL.e*)((nint)userGroup + 4));
 	}
 
 	public unsafe static CISPUserGroup* UserGroupInterfaceAssign(CISPUserGroup* target, CISPUserGroup* source)
 	{
-		os((ATL.e*)((nint)target + 4), (ATL.e*)((nint)source + 4));
+		StringAssign((ATL.e*)((nint)target + 4), (ATL.e*)((nint)source + 4));
 		return target;
 	}
 
 	public unsafe static void ListsInterfaceDestruct(CISPLists* lists)
 	{
-		oq((ATL.e*)((nint)lists + 4));
+		StringDestruct((ATL.e*)((nint)lists + 4));
 	}
 
 	public unsafe static CISPLists* ListsInterfaceAssign(CISPLists* target, CISPLists* source)
 	{
-		os((ATL.e*)((nint)target + 4), (ATL.e*)((nint)source + 4));
+		StringAssign((ATL.e*)((nint)target + 4), (ATL.e*)((nint)source + 4));
 		return target;
 	}
 
@@ -91,7 +91,7 @@ internal partial class Module
 		{
 			proxyPointer = new System.IntPtr(*(int*)((nint)lists + 8));
 			proxyHandle = (System.Runtime.InteropServices.GCHandle)proxyPointer;
-			((System.Web.Services.Protocols.WebClientProtocol)proxyHandle.Target).Credentials = (System.Net.ICredentials)new System.Net.NetworkCredential(new string((char*)ou((ATL.at*)strName)), new string((char*)ou((ATL.at*)strPwd)), new string((char*)ou((ATL.at*)strDomain)));
+			((System.Web.Services.Protocols.WebClientProtocol)proxyHandle.Target).Credentials = (System.Net.ICredentials)new System.Net.NetworkCredential(new string((char*)GetStringChars((ATL.at*)strName)), new string((char*)GetStringChars((ATL.at*)strPwd)), new string((char*)GetStringChars((ATL.at*)strDomain)));
 		}
 	}
 
@@ -101,7 +101,7 @@ internal partial class Module
 	/// </summary>
 	public unsafe static ATL.e* GetListsUrl(CSPLists* lists, ATL.e* url)
 	{
-		oi(url, (ATL.e*)((nint)lists + 4));
+		StringConstruct(url, (ATL.e*)((nint)lists + 4));
 		return url;
 	}
 
@@ -121,7 +121,7 @@ internal partial class Module
 			// must check the result before use.
 			if (memory != null)
 			{
-				lists = iq(memory);
+				lists = ListsConstruct(memory);
 			}
 			else
 			{
@@ -219,7 +219,7 @@ internal partial class Module
 	public unsafe static CISPLists.SP_LIST_ITEM* ListItemVectorFill(std.ar* vector, CISPLists.SP_LIST_ITEM* _Ptr, uint _Count, CISPLists.SP_LIST_ITEM* _Val)
 	{
 		std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
-		jv(_Ptr, _Count, _Val, (std.cd*)vector, tag);
+		UninitializedFillListItems(_Ptr, _Count, _Val, (std.cd*)vector, tag);
 		// Returns the address just past the filled range. For example, filling 4 items from
 		// address p returns p + 48.
 		return (CISPLists.SP_LIST_ITEM*)((int)(_Count * 12u) + (nint)_Ptr);
@@ -234,7 +234,7 @@ internal partial class Module
 	public unsafe static CISPLists.SP_LIST_ITEM* ListItemVectorMove(std.ar* vector, CISPLists.SP_LIST_ITEM* _First, CISPLists.SP_LIST_ITEM* _Last, CISPLists.SP_LIST_ITEM* _Ptr)
 	{
 		std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
-		return jy(_First, _Last, _Ptr, (std.cd*)vector, tag);
+		return UninitializedMoveListItems(_First, _Last, _Ptr, (std.cd*)vector, tag);
 	}
 
 	/// <summary>
@@ -250,9 +250,9 @@ internal partial class Module
 			thirdField = (CISPLists.SP_LIST_ITEM*)((nint)_Val + 8);
 			do
 			{
-				os((ATL.e*)_First, (ATL.e*)_Val);
-				os((ATL.e*)((nint)_First + 4), (ATL.e*)secondField);
-				os((ATL.e*)((nint)_First + 8), (ATL.e*)thirdField);
+				StringAssign((ATL.e*)_First, (ATL.e*)_Val);
+				StringAssign((ATL.e*)((nint)_First + 4), (ATL.e*)secondField);
+				StringAssign((ATL.e*)((nint)_First + 8), (ATL.e*)thirdField);
 				_First = (CISPLists.SP_LIST_ITEM*)((nint)_First + 12);
 			}
 			while ((nint)_First != (nint)_Last);
@@ -269,7 +269,7 @@ internal partial class Module
 		{
 			do
 			{
-				ja(_First);
+				ListItemDestruct(_First);
 				_First = (CISPLists.SP_LIST_ITEM*)((nint)_First + 12);
 			}
 			while ((nint)_First != (nint)_Last);
@@ -289,9 +289,9 @@ internal partial class Module
 				_Last = (CISPLists.SP_LIST_ITEM*)((nint)_Last - 12);
 				_Dest = (CISPLists.SP_LIST_ITEM*)((nint)_Dest - 12);
 				// An item is three strings at offsets 0, 4 and 8. Each one is assigned separately.
-				os((ATL.e*)_Dest, (ATL.e*)_Last);
-				os((ATL.e*)((nint)_Dest + 4), (ATL.e*)((nint)_Last + 4));
-				os((ATL.e*)((nint)_Dest + 8), (ATL.e*)((nint)_Last + 8));
+				StringAssign((ATL.e*)_Dest, (ATL.e*)_Last);
+				StringAssign((ATL.e*)((nint)_Dest + 4), (ATL.e*)((nint)_Last + 4));
+				StringAssign((ATL.e*)((nint)_Dest + 8), (ATL.e*)((nint)_Last + 8));
 			}
 			while ((nint)_Last != (nint)_First);
 		}
@@ -300,7 +300,7 @@ internal partial class Module
 
 	public unsafe static ATL.e* GetSiteDataUrl(CSPSiteData* siteData, ATL.e* url)
 	{
-		oi(url, (ATL.e*)((nint)siteData + 4));
+		StringConstruct(url, (ATL.e*)((nint)siteData + 4));
 		return url;
 	}
 
@@ -318,7 +318,7 @@ internal partial class Module
 		{
 			proxyPointer = new System.IntPtr(*(int*)((nint)siteData + 8));
 			proxyHandle = (System.Runtime.InteropServices.GCHandle)proxyPointer;
-			((System.Web.Services.Protocols.WebClientProtocol)proxyHandle.Target).Credentials = (System.Net.ICredentials)new System.Net.NetworkCredential(new string((char*)ou((ATL.at*)strName)), new string((char*)ou((ATL.at*)strPwd)), new string((char*)ou((ATL.at*)strDmn)));
+			((System.Web.Services.Protocols.WebClientProtocol)proxyHandle.Target).Credentials = (System.Net.ICredentials)new System.Net.NetworkCredential(new string((char*)GetStringChars((ATL.at*)strName)), new string((char*)GetStringChars((ATL.at*)strPwd)), new string((char*)GetStringChars((ATL.at*)strDmn)));
 		}
 	}
 
@@ -327,13 +327,13 @@ internal partial class Module
 	{
 		// Constructs only the string at byte 4. The int at byte 0 is left as found, so callers
 		// must set it.
-		oi((ATL.e*)((nint)item + 4));
+		StringConstruct((ATL.e*)((nint)item + 4));
 		return item;
 	}
 
 	public unsafe static void SiteDataListItemDestruct(CISPSiteData.SP_SITEDATA_LISTITEM* item)
 	{
-		oq((ATL.e*)((nint)item + 4));
+		StringDestruct((ATL.e*)((nint)item + 4));
 	}
 
 	public unsafe static CISPSiteData* CreateSiteData()
@@ -345,7 +345,7 @@ internal partial class Module
 		{
 			if (memory != null)
 			{
-				siteData = ka(memory);
+				siteData = SiteDataConstruct(memory);
 			}
 			else
 			{
@@ -410,7 +410,7 @@ internal partial class Module
 	public unsafe static CISPSiteData.SP_SITEDATA_LISTITEM* SiteDataListItemVectorFill(std.cy* vector, CISPSiteData.SP_SITEDATA_LISTITEM* _Ptr, uint _Count, CISPSiteData.SP_SITEDATA_LISTITEM* _Val)
 	{
 		std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
-		lg(_Ptr, _Count, _Val, (std.db*)vector, tag);
+		UninitializedFillSiteDataListItems(_Ptr, _Count, _Val, (std.db*)vector, tag);
 		return (CISPSiteData.SP_SITEDATA_LISTITEM*)((int)(_Count * 8u) + (nint)_Ptr);
 	}
 
@@ -433,7 +433,7 @@ internal partial class Module
 	public unsafe static CISPSiteData.SP_SITEDATA_LIST* SiteDataListVectorFill(std.cz* vector, CISPSiteData.SP_SITEDATA_LIST* _Ptr, uint _Count, CISPSiteData.SP_SITEDATA_LIST* _Val)
 	{
 		std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
-		lh(_Ptr, _Count, _Val, (std.dc*)vector, tag);
+		UninitializedFillSiteDataLists(_Ptr, _Count, _Val, (std.dc*)vector, tag);
 		return (CISPSiteData.SP_SITEDATA_LIST*)((int)(_Count * 48u) + (nint)_Ptr);
 	}
 
@@ -452,7 +452,7 @@ internal partial class Module
 	public unsafe static CISPSiteData.SP_SITEDATA_LISTITEM* SiteDataListItemVectorMove(std.cy* vector, CISPSiteData.SP_SITEDATA_LISTITEM* _First, CISPSiteData.SP_SITEDATA_LISTITEM* _Last, CISPSiteData.SP_SITEDATA_LISTITEM* _Ptr)
 	{
 		std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
-		return lm(_First, _Last, _Ptr, (std.db*)vector, tag);
+		return UninitializedMoveSiteDataListItems(_First, _Last, _Ptr, (std.db*)vector, tag);
 	}
 
 	public unsafe static void FillSiteDataListItems(CISPSiteData.SP_SITEDATA_LISTITEM* _First, CISPSiteData.SP_SITEDATA_LISTITEM* _Last, CISPSiteData.SP_SITEDATA_LISTITEM* _Val)
@@ -463,7 +463,7 @@ internal partial class Module
 			do
 			{
 				*(int*)_First = *(int*)_Val;
-				os((ATL.e*)((nint)_First + 4), (ATL.e*)textField);
+				StringAssign((ATL.e*)((nint)_First + 4), (ATL.e*)textField);
 				_First = (CISPSiteData.SP_SITEDATA_LISTITEM*)((nint)_First + 8);
 			}
 			while ((nint)_First != (nint)_Last);
@@ -473,7 +473,7 @@ internal partial class Module
 	public unsafe static CISPSiteData.SP_SITEDATA_LIST* SiteDataListVectorMove(std.cz* vector, CISPSiteData.SP_SITEDATA_LIST* _First, CISPSiteData.SP_SITEDATA_LIST* _Last, CISPSiteData.SP_SITEDATA_LIST* _Ptr)
 	{
 		std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
-		return ln(_First, _Last, _Ptr, (std.dc*)vector, tag);
+		return UninitializedMoveSiteDataLists(_First, _Last, _Ptr, (std.dc*)vector, tag);
 	}
 
 	/// <summary>
@@ -485,16 +485,16 @@ internal partial class Module
 	{
 		*(int*)target = *(int*)source;
 		*(int*)((nint)target + 4) = *(int*)((nint)source + 4);
-		os((ATL.e*)((nint)target + 8), (ATL.e*)((nint)source + 8));
-		os((ATL.e*)((nint)target + 12), (ATL.e*)((nint)source + 12));
-		os((ATL.e*)((nint)target + 16), (ATL.e*)((nint)source + 16));
-		os((ATL.e*)((nint)target + 20), (ATL.e*)((nint)source + 20));
+		StringAssign((ATL.e*)((nint)target + 8), (ATL.e*)((nint)source + 8));
+		StringAssign((ATL.e*)((nint)target + 12), (ATL.e*)((nint)source + 12));
+		StringAssign((ATL.e*)((nint)target + 16), (ATL.e*)((nint)source + 16));
+		StringAssign((ATL.e*)((nint)target + 20), (ATL.e*)((nint)source + 20));
 		*(int*)((nint)target + 24) = *(int*)((nint)source + 24);
-		os((ATL.e*)((nint)target + 28), (ATL.e*)((nint)source + 28));
-		os((ATL.e*)((nint)target + 32), (ATL.e*)((nint)source + 32));
-		os((ATL.e*)((nint)target + 36), (ATL.e*)((nint)source + 36));
+		StringAssign((ATL.e*)((nint)target + 28), (ATL.e*)((nint)source + 28));
+		StringAssign((ATL.e*)((nint)target + 32), (ATL.e*)((nint)source + 32));
+		StringAssign((ATL.e*)((nint)target + 36), (ATL.e*)((nint)source + 36));
 		*(int*)((nint)target + 40) = *(int*)((nint)source + 40);
-		os((ATL.e*)((nint)target + 44), (ATL.e*)((nint)source + 44));
+		StringAssign((ATL.e*)((nint)target + 44), (ATL.e*)((nint)source + 44));
 		return target;
 	}
 
@@ -507,7 +507,7 @@ internal partial class Module
 				_Last = (CISPSiteData.SP_SITEDATA_LISTITEM*)((nint)_Last - 8);
 				_Dest = (CISPSiteData.SP_SITEDATA_LISTITEM*)((nint)_Dest - 8);
 				*(int*)_Dest = *(int*)_Last;
-				os((ATL.e*)((nint)_Dest + 4), (ATL.e*)((nint)_Last + 4));
+				StringAssign((ATL.e*)((nint)_Dest + 4), (ATL.e*)((nint)_Last + 4));
 			}
 			while ((nint)_Last != (nint)_First);
 		}
@@ -550,7 +550,7 @@ internal partial class Module
 		{
 			do
 			{
-				ki(_First);
+				SiteDataListDestruct(_First);
 				_First = (CISPSiteData.SP_SITEDATA_LIST*)((nint)_First + 48);
 			}
 			while ((nint)_First != (nint)_Last);
@@ -559,7 +559,7 @@ internal partial class Module
 
 	public unsafe static ATL.e* GetWebsUrl(CSPWebs* webs, ATL.e* url)
 	{
-		oi(url, (ATL.e*)((nint)webs + 4));
+		StringConstruct(url, (ATL.e*)((nint)webs + 4));
 		return url;
 	}
 
@@ -577,7 +577,7 @@ internal partial class Module
 		{
 			proxyPointer = new System.IntPtr(*(int*)((nint)webs + 8));
 			proxyHandle = (System.Runtime.InteropServices.GCHandle)proxyPointer;
-			((System.Web.Services.Protocols.WebClientProtocol)proxyHandle.Target).Credentials = (System.Net.ICredentials)new System.Net.NetworkCredential(new string((char*)ou((ATL.at*)strName)), new string((char*)ou((ATL.at*)strPwd)), new string((char*)ou((ATL.at*)strDmn)));
+			((System.Web.Services.Protocols.WebClientProtocol)proxyHandle.Target).Credentials = (System.Net.ICredentials)new System.Net.NetworkCredential(new string((char*)GetStringChars((ATL.at*)strName)), new string((char*)GetStringChars((ATL.at*)strPwd)), new string((char*)GetStringChars((ATL.at*)strDmn)));
 		}
 	}
 
@@ -590,7 +590,7 @@ internal partial class Module
 		{
 			if (memory != null)
 			{
-				webs = lp(memory);
+				webs = WebsConstruct(memory);
 			}
 			else
 			{
@@ -654,7 +654,7 @@ internal partial class Module
 	public unsafe static CISPWebs.SP_SITE_INFO* SiteInfoVectorFill(std.de* vector, CISPWebs.SP_SITE_INFO* _Ptr, uint _Count, CISPWebs.SP_SITE_INFO* _Val)
 	{
 		std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
-		mj(_Ptr, _Count, _Val, (std.dg*)vector, tag);
+		UninitializedFillSiteInfos(_Ptr, _Count, _Val, (std.dg*)vector, tag);
 		return (CISPWebs.SP_SITE_INFO*)((int)(_Count * 8u) + (nint)_Ptr);
 	}
 
@@ -667,7 +667,7 @@ internal partial class Module
 	public unsafe static CISPWebs.SP_SITE_INFO* SiteInfoVectorMove(std.de* vector, CISPWebs.SP_SITE_INFO* _First, CISPWebs.SP_SITE_INFO* _Last, CISPWebs.SP_SITE_INFO* _Ptr)
 	{
 		std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
-		return mm(_First, _Last, _Ptr, (std.dg*)vector, tag);
+		return UninitializedMoveSiteInfos(_First, _Last, _Ptr, (std.dg*)vector, tag);
 	}
 
 	public unsafe static void FillSiteInfos(CISPWebs.SP_SITE_INFO* _First, CISPWebs.SP_SITE_INFO* _Last, CISPWebs.SP_SITE_INFO* _Val)
@@ -678,8 +678,8 @@ internal partial class Module
 			do
 			{
 				// Both fields are strings, so each is assigned separately.
-				os((ATL.e*)_First, (ATL.e*)_Val);
-				os((ATL.e*)((nint)_First + 4), (ATL.e*)secondField);
+				StringAssign((ATL.e*)_First, (ATL.e*)_Val);
+				StringAssign((ATL.e*)((nint)_First + 4), (ATL.e*)secondField);
 				_First = (CISPWebs.SP_SITE_INFO*)((nint)_First + 8);
 			}
 			while ((nint)_First != (nint)_Last);
@@ -694,8 +694,8 @@ internal partial class Module
 			{
 				_Last = (CISPWebs.SP_SITE_INFO*)((nint)_Last - 8);
 				_Dest = (CISPWebs.SP_SITE_INFO*)((nint)_Dest - 8);
-				os((ATL.e*)_Dest, (ATL.e*)_Last);
-				os((ATL.e*)((nint)_Dest + 4), (ATL.e*)((nint)_Last + 4));
+				StringAssign((ATL.e*)_Dest, (ATL.e*)_Last);
+				StringAssign((ATL.e*)((nint)_Dest + 4), (ATL.e*)((nint)_Last + 4));
 			}
 			while ((nint)_Last != (nint)_First);
 		}
@@ -708,7 +708,7 @@ internal partial class Module
 		{
 			do
 			{
-				lu(_First);
+				SiteInfoDestruct(_First);
 				_First = (CISPWebs.SP_SITE_INFO*)((nint)_First + 8);
 			}
 			while ((nint)_First != (nint)_Last);
@@ -717,7 +717,7 @@ internal partial class Module
 
 	public unsafe static ATL.e* GetPermissionsUrl(CSPPermissions* permissions, ATL.e* url)
 	{
-		oi(url, (ATL.e*)((nint)permissions + 4));
+		StringConstruct(url, (ATL.e*)((nint)permissions + 4));
 		return url;
 	}
 
@@ -735,7 +735,7 @@ internal partial class Module
 		{
 			proxyPointer = new System.IntPtr(*(int*)((nint)permissions + 8));
 			proxyHandle = (System.Runtime.InteropServices.GCHandle)proxyPointer;
-			((System.Web.Services.Protocols.WebClientProtocol)proxyHandle.Target).Credentials = (System.Net.ICredentials)new System.Net.NetworkCredential(new string((char*)ou((ATL.at*)strName)), new string((char*)ou((ATL.at*)strPwd)), new string((char*)ou((ATL.at*)strDmn)));
+			((System.Web.Services.Protocols.WebClientProtocol)proxyHandle.Target).Credentials = (System.Net.ICredentials)new System.Net.NetworkCredential(new string((char*)GetStringChars((ATL.at*)strName)), new string((char*)GetStringChars((ATL.at*)strPwd)), new string((char*)GetStringChars((ATL.at*)strDmn)));
 		}
 	}
 
@@ -748,7 +748,7 @@ internal partial class Module
 		{
 			if (memory != null)
 			{
-				permissions = mo(memory);
+				permissions = PermissionsConstruct(memory);
 			}
 			else
 			{
@@ -826,7 +826,7 @@ internal partial class Module
 	public unsafe static CISPPermissions.SP_USERGROUP_INFO* UserGroupInfoVectorFill(std.dj* vector, CISPPermissions.SP_USERGROUP_INFO* _Ptr, uint _Count, CISPPermissions.SP_USERGROUP_INFO* _Val)
 	{
 		std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
-		ni(_Ptr, _Count, _Val, (std.dl*)vector, tag);
+		UninitializedFillUserGroupInfos(_Ptr, _Count, _Val, (std.dl*)vector, tag);
 		return (CISPPermissions.SP_USERGROUP_INFO*)((int)(_Count * 12u) + (nint)_Ptr);
 	}
 
@@ -839,7 +839,7 @@ internal partial class Module
 	public unsafe static CISPPermissions.SP_USERGROUP_INFO* UserGroupInfoVectorMove(std.dj* vector, CISPPermissions.SP_USERGROUP_INFO* _First, CISPPermissions.SP_USERGROUP_INFO* _Last, CISPPermissions.SP_USERGROUP_INFO* _Ptr)
 	{
 		std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
-		return nl(_First, _Last, _Ptr, (std.dl*)vector, tag);
+		return UninitializedMoveUserGroupInfos(_First, _Last, _Ptr, (std.dl*)vector, tag);
 	}
 
 	public unsafe static void FillUserGroupInfos(CISPPermissions.SP_USERGROUP_INFO* _First, CISPPermissions.SP_USERGROUP_INFO* _Last, CISPPermissions.SP_USERGROUP_INFO* _Val)
@@ -852,8 +852,8 @@ internal partial class Module
 			do
 			{
 				*(int*)_First = *(int*)_Val;
-				os((ATL.e*)((nint)_First + 4), (ATL.e*)secondField);
-				os((ATL.e*)((nint)_First + 8), (ATL.e*)thirdField);
+				StringAssign((ATL.e*)((nint)_First + 4), (ATL.e*)secondField);
+				StringAssign((ATL.e*)((nint)_First + 8), (ATL.e*)thirdField);
 				_First = (CISPPermissions.SP_USERGROUP_INFO*)((nint)_First + 12);
 			}
 			while ((nint)_First != (nint)_Last);
@@ -866,7 +866,7 @@ internal partial class Module
 		{
 			do
 			{
-				mt(_First);
+				UserGroupInfoDestruct(_First);
 				_First = (CISPPermissions.SP_USERGROUP_INFO*)((nint)_First + 12);
 			}
 			while ((nint)_First != (nint)_Last);
@@ -882,8 +882,8 @@ internal partial class Module
 				_Last = (CISPPermissions.SP_USERGROUP_INFO*)((nint)_Last - 12);
 				_Dest = (CISPPermissions.SP_USERGROUP_INFO*)((nint)_Dest - 12);
 				*(int*)_Dest = *(int*)_Last;
-				os((ATL.e*)((nint)_Dest + 4), (ATL.e*)((nint)_Last + 4));
-				os((ATL.e*)((nint)_Dest + 8), (ATL.e*)((nint)_Last + 8));
+				StringAssign((ATL.e*)((nint)_Dest + 4), (ATL.e*)((nint)_Last + 4));
+				StringAssign((ATL.e*)((nint)_Dest + 8), (ATL.e*)((nint)_Last + 8));
 			}
 			while ((nint)_Last != (nint)_First);
 		}
@@ -892,7 +892,7 @@ internal partial class Module
 
 	public unsafe static ATL.e* GetUserGroupUrl(CSPUserGroup* userGroup, ATL.e* url)
 	{
-		oi(url, (ATL.e*)((nint)userGroup + 4));
+		StringConstruct(url, (ATL.e*)((nint)userGroup + 4));
 		return url;
 	}
 
@@ -910,7 +910,7 @@ internal partial class Module
 		{
 			proxyPointer = new System.IntPtr(*(int*)((nint)userGroup + 8));
 			proxyHandle = (System.Runtime.InteropServices.GCHandle)proxyPointer;
-			((System.Web.Services.Protocols.WebClientProtocol)proxyHandle.Target).Credentials = (System.Net.ICredentials)new System.Net.NetworkCredential(new string((char*)ou((ATL.at*)strName)), new string((char*)ou((ATL.at*)strPwd)), new string((char*)ou((ATL.at*)strDmn)));
+			((System.Web.Services.Protocols.WebClientProtocol)proxyHandle.Target).Credentials = (System.Net.ICredentials)new System.Net.NetworkCredential(new string((char*)GetStringChars((ATL.at*)strName)), new string((char*)GetStringChars((ATL.at*)strPwd)), new string((char*)GetStringChars((ATL.at*)strDmn)));
 		}
 	}
 
@@ -923,7 +923,7 @@ internal partial class Module
 		{
 			if (memory != null)
 			{
-				userGroup = nn(memory);
+				userGroup = UserGroupConstruct(memory);
 			}
 			else
 			{
@@ -1006,7 +1006,7 @@ internal partial class Module
 	public unsafe static ATL.e* StringVectorFill(std.dn* vector, ATL.e* _Ptr, uint _Count, ATL.e* _Val)
 	{
 		std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
-		oe(_Ptr, _Count, _Val, (std.dq*)vector, tag);
+		UninitializedFillStrings(_Ptr, _Count, _Val, (std.dq*)vector, tag);
 		// Returns the end of the filled range. For example, filling 3 strings from p returns p +
 		// 12.
 		return (ATL.e*)((int)(_Count * 4u) + (nint)_Ptr);
@@ -1021,7 +1021,7 @@ internal partial class Module
 	public unsafe static ATL.e* StringVectorMove(std.dn* vector, ATL.e* _First, ATL.e* _Last, ATL.e* _Ptr)
 	{
 		std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
-		return oh(_First, _Last, _Ptr, (std.dq*)vector, tag);
+		return UninitializedMoveStrings(_First, _Last, _Ptr, (std.dq*)vector, tag);
 	}
 
 	public unsafe static void DestroyStrings(ATL.e* _First, ATL.e* _Last, std.dq* _Al, std._Nonscalar_ptr_iterator_tag iteratorTag)
@@ -1031,7 +1031,7 @@ internal partial class Module
 			do
 			{
 				// Releases each string in place. The buffer itself is freed by the caller.
-				oq(_First);
+				StringDestruct(_First);
 				_First = (ATL.e*)((nint)_First + 4);
 			}
 			while ((nint)_First != (nint)_Last);
@@ -1047,7 +1047,7 @@ internal partial class Module
 				// Steps back before copying, because _Last points one past the last element.
 				_Last = (ATL.e*)((nint)_Last - 4);
 				_Dest = (ATL.e*)((nint)_Dest - 4);
-				os(_Dest, _Last);
+				StringAssign(_Dest, _Last);
 			}
 			while ((nint)_Last != (nint)_First);
 		}
