@@ -91,7 +91,7 @@ internal partial class Module
 		{
 			proxyPointer = new System.IntPtr(*(int*)((nint)lists + 8));
 			proxyHandle = (System.Runtime.InteropServices.GCHandle)proxyPointer;
-			((System.Web.Services.Protocols.WebClientProtocol)proxyHandle.Target).Credentials = (System.Net.ICredentials)new System.Net.NetworkCredential(new string((char*)GetStringChars((ATL.at*)strName)), new string((char*)GetStringChars((ATL.at*)strPwd)), new string((char*)GetStringChars((ATL.at*)strDomain)));
+			((System.Web.Services.Protocols.WebClientProtocol)proxyHandle.Target).Credentials = new System.Net.NetworkCredential(new string((char*)GetStringChars((ATL.at*)strName)), new string((char*)GetStringChars((ATL.at*)strPwd)), new string((char*)GetStringChars((ATL.at*)strDomain)));
 		}
 	}
 
@@ -243,7 +243,7 @@ internal partial class Module
 	/// </summary>
 	public unsafe static void FillListItems(CISPLists.SP_LIST_ITEM* _First, CISPLists.SP_LIST_ITEM* _Last, CISPLists.SP_LIST_ITEM* _Val)
 	{
-		if ((nint)_First != (nint)_Last)
+		if (_First != _Last)
 		{
 			CISPLists.SP_LIST_ITEM* thirdField;
 			CISPLists.SP_LIST_ITEM* secondField = (CISPLists.SP_LIST_ITEM*)((nint)_Val + 4);
@@ -255,7 +255,7 @@ internal partial class Module
 				StringAssign((ATL.e*)((nint)_First + 8), (ATL.e*)thirdField);
 				_First = (CISPLists.SP_LIST_ITEM*)((nint)_First + 12);
 			}
-			while ((nint)_First != (nint)_Last);
+			while (_First != _Last);
 		}
 	}
 
@@ -265,14 +265,14 @@ internal partial class Module
 	/// </summary>
 	public unsafe static void DestroyListItems(CISPLists.SP_LIST_ITEM* _First, CISPLists.SP_LIST_ITEM* _Last, std.cd* _Al, std._Nonscalar_ptr_iterator_tag iteratorTag)
 	{
-		if ((nint)_First != (nint)_Last)
+		if (_First != _Last)
 		{
 			do
 			{
 				ListItemDestruct(_First);
 				_First = (CISPLists.SP_LIST_ITEM*)((nint)_First + 12);
 			}
-			while ((nint)_First != (nint)_Last);
+			while (_First != _Last);
 		}
 	}
 
@@ -282,7 +282,7 @@ internal partial class Module
 	/// </summary>
 	public unsafe static CISPLists.SP_LIST_ITEM* CopyListItemsBackward(CISPLists.SP_LIST_ITEM* _First, CISPLists.SP_LIST_ITEM* _Last, CISPLists.SP_LIST_ITEM* _Dest, std._Nonscalar_ptr_iterator_tag iteratorTag)
 	{
-		if ((nint)_First != (nint)_Last)
+		if (_First != _Last)
 		{
 			do
 			{
@@ -293,7 +293,7 @@ internal partial class Module
 				StringAssign((ATL.e*)((nint)_Dest + 4), (ATL.e*)((nint)_Last + 4));
 				StringAssign((ATL.e*)((nint)_Dest + 8), (ATL.e*)((nint)_Last + 8));
 			}
-			while ((nint)_Last != (nint)_First);
+			while (_Last != _First);
 		}
 		return _Dest;
 	}
@@ -318,7 +318,7 @@ internal partial class Module
 		{
 			proxyPointer = new System.IntPtr(*(int*)((nint)siteData + 8));
 			proxyHandle = (System.Runtime.InteropServices.GCHandle)proxyPointer;
-			((System.Web.Services.Protocols.WebClientProtocol)proxyHandle.Target).Credentials = (System.Net.ICredentials)new System.Net.NetworkCredential(new string((char*)GetStringChars((ATL.at*)strName)), new string((char*)GetStringChars((ATL.at*)strPwd)), new string((char*)GetStringChars((ATL.at*)strDmn)));
+			((System.Web.Services.Protocols.WebClientProtocol)proxyHandle.Target).Credentials = new System.Net.NetworkCredential(new string((char*)GetStringChars((ATL.at*)strName)), new string((char*)GetStringChars((ATL.at*)strPwd)), new string((char*)GetStringChars((ATL.at*)strDmn)));
 		}
 	}
 
@@ -457,7 +457,7 @@ internal partial class Module
 
 	public unsafe static void FillSiteDataListItems(CISPSiteData.SP_SITEDATA_LISTITEM* _First, CISPSiteData.SP_SITEDATA_LISTITEM* _Last, CISPSiteData.SP_SITEDATA_LISTITEM* _Val)
 	{
-		if ((nint)_First != (nint)_Last)
+		if (_First != _Last)
 		{
 			CISPSiteData.SP_SITEDATA_LISTITEM* textField = (CISPSiteData.SP_SITEDATA_LISTITEM*)((nint)_Val + 4);
 			do
@@ -466,7 +466,7 @@ internal partial class Module
 				StringAssign((ATL.e*)((nint)_First + 4), (ATL.e*)textField);
 				_First = (CISPSiteData.SP_SITEDATA_LISTITEM*)((nint)_First + 8);
 			}
-			while ((nint)_First != (nint)_Last);
+			while (_First != _Last);
 		}
 	}
 
@@ -500,7 +500,7 @@ internal partial class Module
 
 	public unsafe static CISPSiteData.SP_SITEDATA_LISTITEM* CopySiteDataListItemsBackward(CISPSiteData.SP_SITEDATA_LISTITEM* _First, CISPSiteData.SP_SITEDATA_LISTITEM* _Last, CISPSiteData.SP_SITEDATA_LISTITEM* _Dest, std._Nonscalar_ptr_iterator_tag iteratorTag)
 	{
-		if ((nint)_First != (nint)_Last)
+		if (_First != _Last)
 		{
 			do
 			{
@@ -509,14 +509,14 @@ internal partial class Module
 				*(int*)_Dest = *(int*)_Last;
 				StringAssign((ATL.e*)((nint)_Dest + 4), (ATL.e*)((nint)_Last + 4));
 			}
-			while ((nint)_Last != (nint)_First);
+			while (_Last != _First);
 		}
 		return _Dest;
 	}
 
 	public unsafe static CISPSiteData.SP_SITEDATA_LIST* CopySiteDataListsBackward(CISPSiteData.SP_SITEDATA_LIST* _First, CISPSiteData.SP_SITEDATA_LIST* _Last, CISPSiteData.SP_SITEDATA_LIST* _Dest, std._Nonscalar_ptr_iterator_tag iteratorTag)
 	{
-		if ((nint)_First != (nint)_Last)
+		if (_First != _Last)
 		{
 			do
 			{
@@ -526,34 +526,34 @@ internal partial class Module
 				// correctly.
 				SiteDataListAssign(_Dest, _Last);
 			}
-			while ((nint)_Last != (nint)_First);
+			while (_Last != _First);
 		}
 		return _Dest;
 	}
 
 	public unsafe static void DestroySiteDataListItems(CISPSiteData.SP_SITEDATA_LISTITEM* _First, CISPSiteData.SP_SITEDATA_LISTITEM* _Last, std.db* _Al, std._Nonscalar_ptr_iterator_tag iteratorTag)
 	{
-		if ((nint)_First != (nint)_Last)
+		if (_First != _Last)
 		{
 			do
 			{
 				SiteDataListItemDestruct(_First);
 				_First = (CISPSiteData.SP_SITEDATA_LISTITEM*)((nint)_First + 8);
 			}
-			while ((nint)_First != (nint)_Last);
+			while (_First != _Last);
 		}
 	}
 
 	public unsafe static void DestroySiteDataLists(CISPSiteData.SP_SITEDATA_LIST* _First, CISPSiteData.SP_SITEDATA_LIST* _Last, std.dc* _Al, std._Nonscalar_ptr_iterator_tag iteratorTag)
 	{
-		if ((nint)_First != (nint)_Last)
+		if (_First != _Last)
 		{
 			do
 			{
 				SiteDataListDestruct(_First);
 				_First = (CISPSiteData.SP_SITEDATA_LIST*)((nint)_First + 48);
 			}
-			while ((nint)_First != (nint)_Last);
+			while (_First != _Last);
 		}
 	}
 
@@ -577,7 +577,7 @@ internal partial class Module
 		{
 			proxyPointer = new System.IntPtr(*(int*)((nint)webs + 8));
 			proxyHandle = (System.Runtime.InteropServices.GCHandle)proxyPointer;
-			((System.Web.Services.Protocols.WebClientProtocol)proxyHandle.Target).Credentials = (System.Net.ICredentials)new System.Net.NetworkCredential(new string((char*)GetStringChars((ATL.at*)strName)), new string((char*)GetStringChars((ATL.at*)strPwd)), new string((char*)GetStringChars((ATL.at*)strDmn)));
+			((System.Web.Services.Protocols.WebClientProtocol)proxyHandle.Target).Credentials = new System.Net.NetworkCredential(new string((char*)GetStringChars((ATL.at*)strName)), new string((char*)GetStringChars((ATL.at*)strPwd)), new string((char*)GetStringChars((ATL.at*)strDmn)));
 		}
 	}
 
@@ -672,7 +672,7 @@ internal partial class Module
 
 	public unsafe static void FillSiteInfos(CISPWebs.SP_SITE_INFO* _First, CISPWebs.SP_SITE_INFO* _Last, CISPWebs.SP_SITE_INFO* _Val)
 	{
-		if ((nint)_First != (nint)_Last)
+		if (_First != _Last)
 		{
 			CISPWebs.SP_SITE_INFO* secondField = (CISPWebs.SP_SITE_INFO*)((nint)_Val + 4);
 			do
@@ -682,13 +682,13 @@ internal partial class Module
 				StringAssign((ATL.e*)((nint)_First + 4), (ATL.e*)secondField);
 				_First = (CISPWebs.SP_SITE_INFO*)((nint)_First + 8);
 			}
-			while ((nint)_First != (nint)_Last);
+			while (_First != _Last);
 		}
 	}
 
 	public unsafe static CISPWebs.SP_SITE_INFO* CopySiteInfosBackward(CISPWebs.SP_SITE_INFO* _First, CISPWebs.SP_SITE_INFO* _Last, CISPWebs.SP_SITE_INFO* _Dest, std._Nonscalar_ptr_iterator_tag iteratorTag)
 	{
-		if ((nint)_First != (nint)_Last)
+		if (_First != _Last)
 		{
 			do
 			{
@@ -697,21 +697,21 @@ internal partial class Module
 				StringAssign((ATL.e*)_Dest, (ATL.e*)_Last);
 				StringAssign((ATL.e*)((nint)_Dest + 4), (ATL.e*)((nint)_Last + 4));
 			}
-			while ((nint)_Last != (nint)_First);
+			while (_Last != _First);
 		}
 		return _Dest;
 	}
 
 	public unsafe static void DestroySiteInfos(CISPWebs.SP_SITE_INFO* _First, CISPWebs.SP_SITE_INFO* _Last, std.dg* _Al, std._Nonscalar_ptr_iterator_tag iteratorTag)
 	{
-		if ((nint)_First != (nint)_Last)
+		if (_First != _Last)
 		{
 			do
 			{
 				SiteInfoDestruct(_First);
 				_First = (CISPWebs.SP_SITE_INFO*)((nint)_First + 8);
 			}
-			while ((nint)_First != (nint)_Last);
+			while (_First != _Last);
 		}
 	}
 
@@ -735,7 +735,7 @@ internal partial class Module
 		{
 			proxyPointer = new System.IntPtr(*(int*)((nint)permissions + 8));
 			proxyHandle = (System.Runtime.InteropServices.GCHandle)proxyPointer;
-			((System.Web.Services.Protocols.WebClientProtocol)proxyHandle.Target).Credentials = (System.Net.ICredentials)new System.Net.NetworkCredential(new string((char*)GetStringChars((ATL.at*)strName)), new string((char*)GetStringChars((ATL.at*)strPwd)), new string((char*)GetStringChars((ATL.at*)strDmn)));
+			((System.Web.Services.Protocols.WebClientProtocol)proxyHandle.Target).Credentials = new System.Net.NetworkCredential(new string((char*)GetStringChars((ATL.at*)strName)), new string((char*)GetStringChars((ATL.at*)strPwd)), new string((char*)GetStringChars((ATL.at*)strDmn)));
 		}
 	}
 
@@ -844,7 +844,7 @@ internal partial class Module
 
 	public unsafe static void FillUserGroupInfos(CISPPermissions.SP_USERGROUP_INFO* _First, CISPPermissions.SP_USERGROUP_INFO* _Last, CISPPermissions.SP_USERGROUP_INFO* _Val)
 	{
-		if ((nint)_First != (nint)_Last)
+		if (_First != _Last)
 		{
 			CISPPermissions.SP_USERGROUP_INFO* thirdField;
 			CISPPermissions.SP_USERGROUP_INFO* secondField = (CISPPermissions.SP_USERGROUP_INFO*)((nint)_Val + 4);
@@ -856,26 +856,26 @@ internal partial class Module
 				StringAssign((ATL.e*)((nint)_First + 8), (ATL.e*)thirdField);
 				_First = (CISPPermissions.SP_USERGROUP_INFO*)((nint)_First + 12);
 			}
-			while ((nint)_First != (nint)_Last);
+			while (_First != _Last);
 		}
 	}
 
 	public unsafe static void DestroyUserGroupInfos(CISPPermissions.SP_USERGROUP_INFO* _First, CISPPermissions.SP_USERGROUP_INFO* _Last, std.dl* _Al, std._Nonscalar_ptr_iterator_tag iteratorTag)
 	{
-		if ((nint)_First != (nint)_Last)
+		if (_First != _Last)
 		{
 			do
 			{
 				UserGroupInfoDestruct(_First);
 				_First = (CISPPermissions.SP_USERGROUP_INFO*)((nint)_First + 12);
 			}
-			while ((nint)_First != (nint)_Last);
+			while (_First != _Last);
 		}
 	}
 
 	public unsafe static CISPPermissions.SP_USERGROUP_INFO* CopyUserGroupInfosBackward(CISPPermissions.SP_USERGROUP_INFO* _First, CISPPermissions.SP_USERGROUP_INFO* _Last, CISPPermissions.SP_USERGROUP_INFO* _Dest, std._Nonscalar_ptr_iterator_tag iteratorTag)
 	{
-		if ((nint)_First != (nint)_Last)
+		if (_First != _Last)
 		{
 			do
 			{
@@ -885,7 +885,7 @@ internal partial class Module
 				StringAssign((ATL.e*)((nint)_Dest + 4), (ATL.e*)((nint)_Last + 4));
 				StringAssign((ATL.e*)((nint)_Dest + 8), (ATL.e*)((nint)_Last + 8));
 			}
-			while ((nint)_Last != (nint)_First);
+			while (_Last != _First);
 		}
 		return _Dest;
 	}
@@ -910,7 +910,7 @@ internal partial class Module
 		{
 			proxyPointer = new System.IntPtr(*(int*)((nint)userGroup + 8));
 			proxyHandle = (System.Runtime.InteropServices.GCHandle)proxyPointer;
-			((System.Web.Services.Protocols.WebClientProtocol)proxyHandle.Target).Credentials = (System.Net.ICredentials)new System.Net.NetworkCredential(new string((char*)GetStringChars((ATL.at*)strName)), new string((char*)GetStringChars((ATL.at*)strPwd)), new string((char*)GetStringChars((ATL.at*)strDmn)));
+			((System.Web.Services.Protocols.WebClientProtocol)proxyHandle.Target).Credentials = new System.Net.NetworkCredential(new string((char*)GetStringChars((ATL.at*)strName)), new string((char*)GetStringChars((ATL.at*)strPwd)), new string((char*)GetStringChars((ATL.at*)strDmn)));
 		}
 	}
 
@@ -1026,7 +1026,7 @@ internal partial class Module
 
 	public unsafe static void DestroyStrings(ATL.e* _First, ATL.e* _Last, std.dq* _Al, std._Nonscalar_ptr_iterator_tag iteratorTag)
 	{
-		if ((nint)_First != (nint)_Last)
+		if (_First != _Last)
 		{
 			do
 			{
@@ -1034,13 +1034,13 @@ internal partial class Module
 				StringDestruct(_First);
 				_First = (ATL.e*)((nint)_First + 4);
 			}
-			while ((nint)_First != (nint)_Last);
+			while (_First != _Last);
 		}
 	}
 
 	public unsafe static ATL.e* CopyStringsBackward(ATL.e* _First, ATL.e* _Last, ATL.e* _Dest, std._Nonscalar_ptr_iterator_tag iteratorTag)
 	{
-		if ((nint)_First != (nint)_Last)
+		if (_First != _Last)
 		{
 			do
 			{
@@ -1049,7 +1049,7 @@ internal partial class Module
 				_Dest = (ATL.e*)((nint)_Dest - 4);
 				StringAssign(_Dest, _Last);
 			}
-			while ((nint)_Last != (nint)_First);
+			while (_Last != _First);
 		}
 		return _Dest;
 	}
